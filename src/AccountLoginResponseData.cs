@@ -1,0 +1,7 @@
+/// <summary>
+/// What the server said about the account at login.
+/// </summary>
+public class AccountLoginResponseData
+{
+	public bool synchronizedInCurrentPlatform;
+}

@@ -1,0 +1,5 @@
+public class ActiveBoostData
+{
+	public string BoostType;
+	public int ExpirationTime;
+}

@@ -1,0 +1,6 @@
+public enum BattleConfigurationBattleType
+{
+	SinglePlayer,
+	Multiplayer,
+	Dungeon
+}

@@ -1,0 +1,6 @@
+public class CampaignMasterList : MasterList<CampaignMasterList, CampaignEntry>
+{
+	public CampaignMasterList() : base("campaigns")
+	{
+	}
+}

@@ -1,0 +1,4 @@
+public class DungeonStagePrizeData
+{
+	public ServerPrizeData Prize;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class DungeonStagePrizeSetData
+{
+	public List<DungeonStagePrizeData> Prizes;
+}

@@ -1,0 +1,6 @@
+public class EventData
+{
+	public int Id;
+	public string EventShopIcon;
+	public string EventShopBackground;
+}

@@ -1,0 +1,4 @@
+public class FindOpponentResultData
+{
+	public int level;
+}

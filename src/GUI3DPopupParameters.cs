@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the data a popup receives in OnPopupInit.
+/// </summary>
+public class GUI3DPopupParameters
+{
+}

@@ -1,0 +1,9 @@
+public enum GameState
+{
+	Splash,
+	Main,
+	LoadingBattle,
+	PlayingBattle,
+	PlayingBattleEnd,
+	PostEndGame
+}

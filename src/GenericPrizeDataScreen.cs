@@ -1,0 +1,11 @@
+/// <summary>
+/// Shows one prize that is neither a hero nor a rune; the parameters' onCloseCallback runs when
+/// it closes.
+/// </summary>
+public class GenericPrizeDataScreen : GUI3DPopup
+{
+	public static void Show(GenericDataScreenParameters parameters)
+	{
+		GUI3DPopupManager.Instance.ShowPopup("GenericPrizeDataScreen", (popup, result) => parameters.onCloseCallback(), parameters);
+	}
+}

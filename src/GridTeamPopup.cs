@@ -1,0 +1,10 @@
+/// <summary>
+/// The squad shown as a grid.
+/// </summary>
+public class GridTeamPopup : GUI3DPopup
+{
+	public static void Show()
+	{
+		GUI3DPopupManager.Instance.ShowPopup("GridTeamPopup");
+	}
+}

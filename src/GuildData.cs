@@ -1,0 +1,5 @@
+public class GuildData
+{
+	public string Name;
+	public int TotalPowerRating;
+}

@@ -1,0 +1,5 @@
+public enum MainSubState
+{
+	None,
+	CampaignSelector
+}

@@ -1,0 +1,7 @@
+public enum MissionType
+{
+	Daily,
+	Normal,
+	NormalAbsolute,
+	Achievement
+}

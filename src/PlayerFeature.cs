@@ -1,0 +1,5 @@
+public enum PlayerFeature
+{
+	Pvp,
+	Guild
+}

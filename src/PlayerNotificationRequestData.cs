@@ -1,0 +1,5 @@
+public class PlayerNotificationRequestData
+{
+	public string NotificationId;
+	public PlayerNotificationRequestType ProcessMode;
+}

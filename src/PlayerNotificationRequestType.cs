@@ -1,0 +1,5 @@
+public enum PlayerNotificationRequestType
+{
+	ACCEPT,
+	REJECT
+}

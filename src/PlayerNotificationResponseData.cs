@@ -1,0 +1,4 @@
+public class PlayerNotificationResponseData
+{
+	public PrizeResult[] prizesData;
+}

@@ -1,0 +1,5 @@
+public enum PlayerNotificationType
+{
+	FriendRequest,
+	PvpWeeklyReward
+}

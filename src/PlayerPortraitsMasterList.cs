@@ -1,0 +1,6 @@
+public class PlayerPortraitsMasterList : MasterList<PlayerPortraitsMasterList, PlayerPortraitEntry>
+{
+	public PlayerPortraitsMasterList() : base("playerPortraits")
+	{
+	}
+}

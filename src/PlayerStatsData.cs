@@ -1,0 +1,6 @@
+public class PlayerStatsData
+{
+	public int MatchesPlayed;
+	public int MultiplayerMatchesWon;
+	public int MultiplayerMatchesLost;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A prize the server granted.
+/// </summary>
+public class PrizeResult
+{
+	public ServerPrizeData ServerPrize;
+}

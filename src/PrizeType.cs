@@ -1,0 +1,8 @@
+public enum PrizeType
+{
+	Gold,
+	Gems,
+	Resource,
+	Hero,
+	Rune
+}

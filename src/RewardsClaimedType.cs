@@ -1,0 +1,5 @@
+public enum RewardsClaimedType
+{
+	Normal,
+	Arena
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A rune the player owns or wins.
+/// </summary>
+public class RuneData
+{
+}

@@ -1,0 +1,6 @@
+public class ServerHeroPrizesMasterList : MasterList<ServerHeroPrizesMasterList, ServerHeroPrizeEntry>
+{
+	public ServerHeroPrizesMasterList() : base("serverHeroPrizes")
+	{
+	}
+}

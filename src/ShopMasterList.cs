@@ -1,0 +1,6 @@
+public class ShopMasterList : MasterList<ShopMasterList, ShopEntry>
+{
+	public ShopMasterList() : base("shop")
+	{
+	}
+}

@@ -1,0 +1,7 @@
+public enum ShopScreenTabIndex
+{
+	Gems,
+	Gold,
+	Energy,
+	Summons
+}

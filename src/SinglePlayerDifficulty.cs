@@ -1,0 +1,5 @@
+public enum SinglePlayerDifficulty
+{
+	Normal,
+	Hard
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Saved as an int in the settings, where 1 (Quality) is the default.
+/// </summary>
+public enum SortingHeroesTypes
+{
+	None,
+	Quality,
+	Faction,
+	PowerRating
+}

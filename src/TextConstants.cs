@@ -1,0 +1,6 @@
+/// <summary>
+/// Shared text keys; the files only name it in a using alias.
+/// </summary>
+public static class TextConstants
+{
+}

@@ -1,0 +1,4 @@
+public class VaultPrizeData
+{
+	public ServerPrizeData ServerPrize;
+}

@@ -1,0 +1,364 @@
+// Stand-in for the game's server: a local object that keeps the server's world (this player, other players,
+// gift codes) read from GameServerData.json beside it, applies each request to it and answers one frame later.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using UnityEngine;
+
+public class GameServer : MonoBehaviorSingleton<GameServer>
+{
+	/// <summary>
+	/// The data file: GameData is what this player is sent; the rest stays on the server.
+	/// </summary>
+	public class WorldData
+	{
+		public GameData GameData;
+		/// <summary>
+		/// Players who are not friends yet, found by name.
+		/// </summary>
+		public List<FriendData> Players;
+		public List<GiftCode> GiftCodes;
+		/// <summary>
+		/// Zero-based; negative when unranked.
+		/// </summary>
+		public int PvpLeaderboardPosition;
+		/// <summary>
+		/// Whether the platform account the player links already belongs to another player.
+		/// </summary>
+		public bool ExistingAccount;
+	}
+
+	/// <summary>
+	/// Claimed: this player claimed it. Used: it was used up by other players.
+	/// </summary>
+	public class GiftCode
+	{
+		public string Code;
+		public bool Claimed;
+		public bool Used;
+		public List<ServerPrizeData> Prizes;
+	}
+
+	private const string CHANGE_NAME_TOKEN = "changeNameToken";
+	private const int FRIEND_REQUEST_SECONDS = 7 * 86400;
+
+	public WorldData World;
+	/// <summary>
+	/// Seconds added to the real clock; the host moves server time with it.
+	/// </summary>
+	public int timeOffset;
+
+	public bool Error { get; private set; }
+
+	private PlayerData Player
+	{
+		get { return GameData.Instance.PlayerData; }
+	}
+
+	/// <summary>
+	/// Loads the world and sends this player's data: energies count from now and the daily missions
+	/// from today's midnight (UTC).
+	/// </summary>
+	protected override void Initialize()
+	{
+		string path = Path.Combine(AppContext.BaseDirectory, "stubs", "GameServer", "GameServerData.json");
+		JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
+		World = JsonSerializer.Deserialize<WorldData>(File.ReadAllText(path), options);
+		GameData.Instance = World.GameData;
+		int now = GetServerTimeNow();
+		Player.SinglePlayerEnergy.Time = now;
+		Player.MultiplayerEnergy.Time = now;
+		Player.DailyMissionsStartTime = now - now % 86400;
+	}
+
+	public int GetServerTimeNow()
+	{
+		return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + timeOffset;
+	}
+
+	public DateTime GetLocalTimeFromServerTime(int serverTime)
+	{
+		return DateTimeOffset.FromUnixTimeSeconds(serverTime).LocalDateTime;
+	}
+
+	public void SetError(string message, GameServerErrorType errorType)
+	{
+		Error = true;
+		Debug.LogError(errorType + ": " + message);
+	}
+
+	public void FindFriends(string playerName, Action<bool, List<FriendData>> onComplete)
+	{
+		Answer(() => onComplete(true, World.Players.FindAll(x => x.name.IndexOf(playerName, StringComparison.OrdinalIgnoreCase) >= 0)));
+	}
+
+	public void RequestFriend(string playerId, int serverTime, Action<bool, FriendRequestData> onComplete)
+	{
+		Answer(() =>
+		{
+			FriendData other = World.Players.Find(x => x.playerId == playerId);
+			if (other == null || !Player.FriendListData.CanRequestFriend(playerId))
+			{
+				onComplete(false, null);
+				return;
+			}
+			FriendRequestData request = new FriendRequestData { playerId = playerId, playerName = other.name, ExpirationTime = serverTime + FRIEND_REQUEST_SECONDS };
+			Player.FriendListData.Requests.Add(request);
+			onComplete(true, request);
+		});
+	}
+
+	public void ProcessNotifications(PlayerNotificationData notification, PlayerNotificationRequestType mode, int serverTime, Action<bool, PlayerNotificationResponseData> onComplete)
+	{
+		Answer(() =>
+		{
+			PlayerNotificationResponseData response = ProcessNotification(notification.Id, mode, serverTime);
+			onComplete(response != null, response);
+		});
+	}
+
+	public void ProcessNotifications(List<PlayerNotificationRequestData> requests, int serverTime, Action<bool, List<PlayerNotificationResponseData>> onComplete)
+	{
+		Answer(() =>
+		{
+			List<PlayerNotificationResponseData> responses = requests.ConvertAll(x => ProcessNotification(x.NotificationId, x.ProcessMode, serverTime));
+			onComplete(!responses.Contains(null), responses);
+		});
+	}
+
+	/// <summary>
+	/// Removes the notification; accepting a friend request adds the friend, accepting a reward grants
+	/// its prizes. Null when the notification is gone or expired.
+	/// </summary>
+	private PlayerNotificationResponseData ProcessNotification(string notificationId, PlayerNotificationRequestType mode, int serverTime)
+	{
+		PlayerNotificationData notification = GameData.Instance.ActivePlayerNotifications.Find(x => x.Id == notificationId);
+		if (notification == null || notification.IsExpired(serverTime))
+		{
+			return null;
+		}
+		GameData.Instance.ActivePlayerNotifications.Remove(notification);
+		List<PrizeResult> prizes = new List<PrizeResult>();
+		if (mode == PlayerNotificationRequestType.ACCEPT)
+		{
+			if (notification.NotificationType == PlayerNotificationType.FriendRequest)
+			{
+				Player.FriendListData.Friends.Add(notification.Friend);
+			}
+			foreach (ServerPrizeData prize in notification.Prizes ?? new List<ServerPrizeData>())
+			{
+				Grant(prize);
+				prizes.Add(new PrizeResult { ServerPrize = prize });
+			}
+		}
+		return new PlayerNotificationResponseData { prizesData = prizes.ToArray() };
+	}
+
+	public void ClaimGiftCode(string code, int serverTime, Action<bool, ClaimGiftCodeResponse> onComplete)
+	{
+		Answer(() =>
+		{
+			ClaimGiftCodeResponse response = new ClaimGiftCodeResponse { status = ClaimGiftCodeResponseStatus.NotFound, prizes = new PrizeData[0] };
+			GiftCode giftCode = World.GiftCodes.Find(x => x.Code == code);
+			if (giftCode != null && giftCode.Claimed)
+			{
+				response.status = ClaimGiftCodeResponseStatus.AlreadyClaimed;
+			}
+			else if (giftCode != null && giftCode.Used)
+			{
+				response.status = ClaimGiftCodeResponseStatus.Used;
+			}
+			else if (giftCode != null)
+			{
+				giftCode.Claimed = true;
+				response.status = ClaimGiftCodeResponseStatus.Ok;
+				response.prizes = giftCode.Prizes.ConvertAll(Grant).ToArray();
+			}
+			onComplete(true, response);
+		});
+	}
+
+	/// <summary>
+	/// Spends the gems of the rename price, or one name-change token.
+	/// </summary>
+	public void ChangeSquadName(string squadName, bool useGems, Action<bool> onComplete)
+	{
+		Answer(() =>
+		{
+			PriceData price = useGems ? new PriceData(0, GameConstants.changeNameGemsCost) : null;
+			bool ok = !string.IsNullOrEmpty(squadName) && (useGems ? Player.ValidatePrice(price) : Player.Inventory.HasResources(CHANGE_NAME_TOKEN, 1));
+			if (ok)
+			{
+				if (useGems)
+				{
+					Spend(price);
+				}
+				else
+				{
+					Player.Inventory.AddResources(CHANGE_NAME_TOKEN, -1);
+				}
+				Player.SquadData.Name = squadName;
+			}
+			if (onComplete != null)
+			{
+				onComplete(ok);
+			}
+		});
+	}
+
+	public void ChangeSquadPortrait(string portraitId, Action<bool> onComplete)
+	{
+		Answer(() =>
+		{
+			Player.SquadData.PortraitId = portraitId;
+			if (onComplete != null)
+			{
+				onComplete(true);
+			}
+		});
+	}
+
+	public void QueryMyPvpLeaderboardPosition(Action<bool, int> onComplete)
+	{
+		Answer(() =>
+		{
+			GameData.Instance.PvpLeaderboardMyPosition = World.PvpLeaderboardPosition;
+			onComplete(true, World.PvpLeaderboardPosition);
+		});
+	}
+
+	public void ValidateSyncAccount(Action<bool, ValidateSyncAccountResponseData> onComplete)
+	{
+		Answer(() => onComplete(true, new ValidateSyncAccountResponseData { status = ValidateSyncAccountResponseData.Status.OK, existingAccount = World.ExistingAccount }));
+	}
+
+	/// <summary>
+	/// Links the account to the platform; a non-empty name also becomes the squad's name.
+	/// </summary>
+	public void SyncAccount(string platformUserName, Action<bool, bool> onComplete)
+	{
+		Answer(() =>
+		{
+			if (!string.IsNullOrEmpty(platformUserName))
+			{
+				Player.SquadData.Name = platformUserName;
+			}
+			GameData.Instance.AccountLoginResponseData.synchronizedInCurrentPlatform = true;
+			onComplete(true, true);
+		});
+	}
+
+	public void StartMission(MissionEntry mission, int serverTime, Action<bool> onComplete)
+	{
+		Answer(() =>
+		{
+			if (!Player.Missions.Exists(x => x.MissionId == mission.Id))
+			{
+				Player.Missions.Add(new PlayerMissionData { MissionId = mission.Id });
+			}
+			if (onComplete != null)
+			{
+				onComplete(true);
+			}
+		});
+	}
+
+	/// <summary>
+	/// Fails unless the mission is in progress and its goal reached.
+	/// </summary>
+	public void ClaimMission(MissionEntry mission, int serverTime, Action<bool, PrizeResult[]> onComplete)
+	{
+		Answer(() =>
+		{
+			PlayerMissionData playerMission = Player.Missions.Find(x => x.MissionId == mission.Id);
+			if (playerMission == null || playerMission.Claimed || playerMission.Progress < mission.Goal)
+			{
+				onComplete(false, null);
+				return;
+			}
+			playerMission.Claimed = true;
+			ServerPrizeData prize = new ServerPrizeData { PrizeType = mission.PrizeType, PrizeAmount = mission.PrizeAmount };
+			Grant(prize);
+			onComplete(true, new PrizeResult[] { new PrizeResult { ServerPrize = prize } });
+		});
+	}
+
+	/// <summary>
+	/// Uses the free roll when there is one, else spends the roll price; one of the vault's prizes,
+	/// each as likely, is granted.
+	/// </summary>
+	public void RollVault(Action<bool, VaultPrizeResult> onComplete)
+	{
+		Answer(() =>
+		{
+			List<VaultPrizeData> prizes = GameData.Instance.VaultPrizes;
+			bool free = Player.VaultFreeRollAvailable;
+			if (prizes == null || prizes.Count == 0 || (!free && !Player.ValidatePrice(GameData.Instance.VaultRollCost)))
+			{
+				onComplete(false, null);
+				return;
+			}
+			if (free)
+			{
+				Player.VaultFreeRollAvailable = false;
+			}
+			else
+			{
+				Spend(GameData.Instance.VaultRollCost);
+			}
+			VaultPrizeData won = prizes[UnityEngine.Random.Range(0, prizes.Count)];
+			onComplete(true, new VaultPrizeResult { VaultPrize = won, Prize = Grant(won.ServerPrize) });
+		});
+	}
+
+	/// <summary>
+	/// Gives the player gold, gems or a resource (by PrizeId). The stand-in grants no other prize type:
+	/// it logs it and answers null.
+	/// </summary>
+	private PrizeData Grant(ServerPrizeData prize)
+	{
+		PrizeData result = new PrizeData { PrizeId = prize.PrizeId, Amount = prize.PrizeAmount };
+		switch (prize.PrizeType)
+		{
+		case ServerPrizeType.Gold:
+			result.PrizeType = PrizeType.Gold;
+			Player.Inventory.AddResources(InventoryData.GOLD, prize.PrizeAmount);
+			break;
+		case ServerPrizeType.Gems:
+			result.PrizeType = PrizeType.Gems;
+			Player.Inventory.AddResources(InventoryData.GEMS, prize.PrizeAmount);
+			break;
+		case ServerPrizeType.Resource:
+			result.PrizeType = PrizeType.Resource;
+			Player.Inventory.AddResources(prize.PrizeId, prize.PrizeAmount);
+			break;
+		default:
+			Debug.LogWarning("The server stand-in does not grant " + prize.PrizeType + " prizes");
+			return null;
+		}
+		return result;
+	}
+
+	private void Spend(PriceData price)
+	{
+		Player.Inventory.AddResources(InventoryData.GOLD, -price.Gold);
+		Player.Inventory.AddResources(InventoryData.GEMS, -price.Gems);
+	}
+
+	/// <summary>
+	/// Runs the reply on the next frame, as the answer of a real server would arrive.
+	/// </summary>
+	private void Answer(Action reply)
+	{
+		StartCoroutine(AnswerNextFrame(reply));
+	}
+
+	private IEnumerator AnswerNextFrame(Action reply)
+	{
+		yield return null;
+		reply();
+	}
+}

@@ -1,0 +1,28 @@
+// Stand-in for the Unity engine (UnityEngine): a 4x4 matrix that keeps the values set on it (new Matrix4x4() is all zeros).
+namespace UnityEngine
+{
+	public struct Matrix4x4
+	{
+		private System.Numerics.Matrix4x4 m;
+
+		public static Matrix4x4 identity { get { return new Matrix4x4 { m = System.Numerics.Matrix4x4.Identity }; } }
+
+		public float this[int row, int column]
+		{
+			get { return m[row, column]; }
+			set { m[row, column] = value; }
+		}
+
+		public Vector4 GetColumn(int index) { return new Vector4(m[0, index], m[1, index], m[2, index], m[3, index]); }
+
+		public void SetColumn(int index, Vector4 column)
+		{
+			m[0, index] = column.x;
+			m[1, index] = column.y;
+			m[2, index] = column.z;
+			m[3, index] = column.w;
+		}
+
+		public override string ToString() { return m.ToString(); }
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Unity engine (UnityEngine.EventSystems): the base of every UI component.
+namespace UnityEngine.EventSystems
+{
+	public abstract class UIBehaviour : MonoBehaviour
+	{
+		public virtual bool IsActive()
+		{
+			return isActiveAndEnabled;
+		}
+	}
+}
