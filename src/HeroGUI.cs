@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Small hero card, such as the hero shown beside a friend's name.
 /// </summary>
+[RequireComponent(typeof(RectTransform))]
 public class HeroGUI : MonoBehaviour
 {
 	public HeroData Hero { get; private set; }

@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		private System.Numerics.Matrix4x4 m;
 
-		public static Matrix4x4 identity { get { return new Matrix4x4 { m = System.Numerics.Matrix4x4.Identity }; } }
-
 		public float this[int row, int column]
 		{
 			get { return m[row, column]; }

@@ -38,7 +38,7 @@ namespace UnityEngine
 			{
 				foreach (var field in type.GetFields(flags | BindingFlags.DeclaredOnly))
 				{
-					if (!field.IsPublic || field.IsNotSerialized || field.IsInitOnly || field.GetValue(component) != null)
+					if (!field.IsPublic || field.Attributes.HasFlag(FieldAttributes.NotSerialized) || field.IsInitOnly || field.GetValue(component) != null)
 					{
 						continue;
 					}
