@@ -30,14 +30,14 @@ public class GUI3DPopupManager : MonoBehaviorSingleton<GUI3DPopupManager>
 
 	/// <summary>
 	/// Opens the popup showing text and title (when given). icon: no popup here shows one (the
-	/// game passes none). Returns null, and logs an error, when the scene has no such popup.
+	/// game passes none). Returns null, with a warning, when the scene has no such popup.
 	/// </summary>
 	public GUI3DPopup ShowPopup(string name, string text, string title, Sprite icon, GUI3DPopup.OnPopupCloseHandler onClose, GUI3DPopupParameters parameters)
 	{
 		GUI3DPopup popup = FindPopup(name);
 		if (!popup)
 		{
-			Debug.LogError("No popup named " + name);
+			Debug.LogWarning("No popup named " + name);
 			return null;
 		}
 		openPopups.Remove(popup);

@@ -269,7 +269,7 @@ public class ShopEntry : MasterListEntry
 			
 			// Any USD price is normalised to "$ " plus the bare number, dropping whatever symbol
 			// or code the store used.
-			string priceValue = formattedPrice.ToUpperInvariant().Replace("USD", string.Empty).Replace("$", string.Empty).Replace("US$", string.Empty);
+			string priceValue = formattedPrice.ToUpperInvariant().Replace("USD", string.Empty).Replace("US$", string.Empty).Replace("$", string.Empty);
 			if (!string.IsNullOrEmpty(currencySymbol))
 				priceValue = priceValue.Replace(currencySymbol.ToUpperInvariant(), string.Empty);
 			

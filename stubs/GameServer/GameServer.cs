@@ -209,11 +209,15 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 		});
 	}
 
+	/// <summary>
+	/// The portrait is the player's own pick, so it changes at once (the settings profile redraws it as
+	/// the picker closes); the answer comes on the next frame.
+	/// </summary>
 	public void ChangeSquadPortrait(string portraitId, Action<bool> onComplete)
 	{
+		Player.SquadData.PortraitId = portraitId;
 		Answer(() =>
 		{
-			Player.SquadData.PortraitId = portraitId;
 			if (onComplete != null)
 			{
 				onComplete(true);
