@@ -345,7 +345,7 @@ public class DataJobsTests : GameTest
 		first.StartDownload();
 		Until(() => first.IsCacheLoadedComplete);
 		Frames();
-		Assert.Equal("Download progress: 10%\nCurrent bundle: " + first.CurrentBundle, Assert.Single(GUI.Labels));
+		Assert.Equal("Download progress: 10%\nCurrent bundle: arena_9f", Assert.Single(GUI.Labels));
 		Assert.True(first.HasToDownloadBundle("HERO_PACK"));
 		Assert.False(first.IsHeroDownloaded("hero_pack/knight"));
 		first.editorPauseDownload = false;

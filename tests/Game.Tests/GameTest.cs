@@ -1,19 +1,35 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from an empty scene with its own saved-data folder, and fails on an exception that a frame logged.
+/// Each test starts as a fresh run of the app: an empty scene, its own saved-data folder, the game's statics as at
+/// start. It fails on an exception that a frame logged.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+	private static readonly (Type type, string field)[] AppStatics =
+	{
+		(typeof(TeamScreen), "openedCount"), (typeof(TeamScreen), "promptedOffer"), (typeof(GameSettingsProfileTab), "waitingServer"),
+		(typeof(GameSettings), "instance"), (typeof(GUI3DLocalization), "instance"),
+	};
+
 	protected GameTest()
 	{
 		FrameDriver.Reset();
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		foreach (var (type, field) in AppStatics)
+		{
+			type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		}
+		GameData.Instance = new GameData();
+		RawImageLoader.ClearCache();
 	}
 
 	public void Dispose()

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Helpshift;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -14,12 +13,6 @@ public class SettingsJobsTests : GameTest
 	private GameSettingsGiftCodeTab gift;
 	private GameSettingsOptionsTab options;
 	private GameSettingsHelpTab help;
-
-	public SettingsJobsTests()
-	{
-		// A static of the game that an app restart clears: a rank query that an earlier test left unanswered.
-		typeof(GameSettingsProfileTab).GetField("waitingServer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-	}
 
 	private static T Child<T>(Component parent, Action<T> setup = null) where T : Component
 	{
