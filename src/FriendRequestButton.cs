@@ -28,9 +28,8 @@ public class FriendRequestButton : GUI3DScrollListItem<FriendData>
 	{
 		friendName.SetTags(dataItem.name);
 
-		// Both buttons are enabled only while any friend-request notification is active, not one
-		// for this row specifically.
-		if (GameData.Instance.ActivePlayerNotifications.Find(x => x.NotificationType == PlayerNotificationType.FriendRequest) != null)
+		// Both buttons are enabled only while this row's friend-request notification is active.
+		if (GameData.Instance.ActivePlayerNotifications.Find(x => x.NotificationType == PlayerNotificationType.FriendRequest && x.Friend.playerId == dataItem.playerId) != null)
 		{
 			rejectButton.interactable = true;
 			button.interactable = true;

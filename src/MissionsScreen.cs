@@ -46,6 +46,9 @@ public class MissionsScreen : GUI3DScreen
     {
         toggleDaily.onValueChanged.AddListener(OnToggleDailyValueChanged);
         toggleMission.onValueChanged.AddListener(OnToggleMissionValueChanged);
+        gameCenterButton.onClick.AddListener(OnPlatformAchievementsButton);
+        googlePlayButton.onClick.AddListener(OnPlatformAchievementsButton);
+        editorButton.onClick.AddListener(OnPlatformAchievementsButton);
     }
 
     protected override void OnGui3DInit()
@@ -59,11 +62,6 @@ public class MissionsScreen : GUI3DScreen
         gameCenterButton.gameObject.SetActive(Application.platform == RuntimePlatform.IPhonePlayer);
         googlePlayButton.gameObject.SetActive(Application.platform == RuntimePlatform.Android);
         editorButton.gameObject.SetActive(Application.isEditor);
-        // Listeners are added on every init, so a screen initialised twice calls the handler once
-        // per init.
-        gameCenterButton.onClick.AddListener(OnPlatformAchievementsButton);
-        googlePlayButton.onClick.AddListener(OnPlatformAchievementsButton);
-        editorButton.onClick.AddListener(OnPlatformAchievementsButton);
     }
 
     private void SetSelectedTab(MissionScreenTab tab)

@@ -150,6 +150,7 @@ public class ScreenJobsTests : GameTest
 		OpenFriends();
 		Tab(listTab, requestsTab);
 		Assert.Equal(new[] { "Elena", "Dan", "Carla" }, Rows<FriendRequestButton>(requestsTab.friendScrollList));
+		Assert.False(Row<FriendRequestButton>(requestsTab.friendScrollList, "Carla").button.interactable);
 		Row<FriendRequestButton>(requestsTab.friendScrollList, "Carla").button.onClick.Invoke();
 		Assert.False(requestsTab.processing.activeSelf);
 		Row<FriendRequestButton>(requestsTab.friendScrollList, "Dan").rejectButton.onClick.Invoke();
@@ -444,6 +445,10 @@ public class ScreenJobsTests : GameTest
 		Frames(3, 1f);
 		Assert.Null(Current);
 		Assert.Equal(1, Social.AchievementsUIShown);
+		GUI3DManager.Instance.ExecuteTransition("GoTeam");
+		GUI3DManager.Instance.ExecuteTransition("GoMissions");
+		missions.googlePlayButton.onClick.Invoke();
+		Assert.Equal(2, Social.AchievementsUIShown);
 	}
 
 	[Fact]
