@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The communications screen (its main container is the screen object "CommunicationsScreen"),
 /// shown over the current screen.

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A screen with one instance in the scene; Instance is null while there is none.
 /// </summary>

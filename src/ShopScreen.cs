@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The shop, the popup "Shop".
 /// </summary>

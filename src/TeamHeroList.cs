@@ -42,11 +42,6 @@ public class TeamHeroList : MonoBehaviour
 		}
 	}
 
-	public float CameraPosition
-	{
-		get { return cameraPosition.Value; }
-	}
-
 	/// <summary>
 	/// None uses the saved sort type; any other type is saved as the player's choice.
 	/// </summary>

@@ -3,6 +3,5 @@
 /// </summary>
 public class VaultPrizeResult
 {
-	public VaultPrizeData VaultPrize;
 	public PrizeData Prize;
 }

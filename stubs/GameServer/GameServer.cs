@@ -46,10 +46,6 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 	private const int FRIEND_REQUEST_SECONDS = 7 * 86400;
 
 	public WorldData World;
-	/// <summary>
-	/// Seconds added to the real clock; the host moves server time with it.
-	/// </summary>
-	public int timeOffset;
 
 	public bool Error { get; private set; }
 
@@ -76,7 +72,7 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 
 	public int GetServerTimeNow()
 	{
-		return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + timeOffset;
+		return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 	}
 
 	public DateTime GetLocalTimeFromServerTime(int serverTime)
@@ -314,7 +310,7 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 				Spend(GameData.Instance.VaultRollCost);
 			}
 			VaultPrizeData won = prizes[UnityEngine.Random.Range(0, prizes.Count)];
-			onComplete(true, new VaultPrizeResult { VaultPrize = won, Prize = Grant(won.ServerPrize) });
+			onComplete(true, new VaultPrizeResult { Prize = Grant(won.ServerPrize) });
 		});
 	}
 

@@ -114,7 +114,7 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Hash128 : IEquatable<Hash128>
+	public struct Hash128
 	{
 		private string value;
 
@@ -127,21 +127,6 @@ namespace UnityEngine
 		public override string ToString()
 		{
 			return value ?? "00000000000000000000000000000000";
-		}
-
-		public bool Equals(Hash128 other)
-		{
-			return ToString() == other.ToString();
-		}
-
-		public override bool Equals(object obj)
-		{
-			return obj is Hash128 h && Equals(h);
-		}
-
-		public override int GetHashCode()
-		{
-			return ToString().GetHashCode();
 		}
 	}
 

@@ -57,8 +57,6 @@ namespace UnityEngine
 		private static GameObject CopyHierarchy(GameObject source, Dictionary<Object, Object> map)
 		{
 			var go = new GameObject(source.name);
-			go.tag = source.tag;
-			go.layer = source.layer;
 			go.SetActiveSilently(source.activeSelf);
 			map[source] = go;
 			Transform from = source.transform;

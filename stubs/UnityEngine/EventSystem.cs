@@ -20,9 +20,7 @@ namespace UnityEngine.EventSystems
 		{
 		}
 
-		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
 	}
 
 	public interface IEventSystemHandler
@@ -42,11 +40,6 @@ namespace UnityEngine.EventSystems
 	public interface IPointerUpHandler : IEventSystemHandler
 	{
 		void OnPointerUp(PointerEventData eventData);
-	}
-
-	public interface IPointerEnterHandler : IEventSystemHandler
-	{
-		void OnPointerEnter(PointerEventData eventData);
 	}
 
 	public interface IPointerExitHandler : IEventSystemHandler

@@ -85,11 +85,6 @@ namespace UnityEngine
 			Messages.Broadcast(false, "OnApplicationFocus", focused);
 		}
 
-		public static void SendApplicationQuit()
-		{
-			Messages.Broadcast(false, "OnApplicationQuit");
-		}
-
 		internal static void ScheduleDestroy(Object target)
 		{
 			pendingDestroys.Add(target);
@@ -110,14 +105,13 @@ namespace UnityEngine
 		/// <summary>Counts the frames' delta times (not the wall clock), so runs are repeatable.</summary>
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float timeScale { get; set; } = 1f;
 
 		internal static void Advance(float dt)
 		{
 			frameCount++;
 			unscaledDeltaTime = dt;
 			realtimeSinceStartup += dt;
-			deltaTime = dt * timeScale;
+			deltaTime = dt;
 			time += deltaTime;
 		}
 
@@ -125,7 +119,6 @@ namespace UnityEngine
 		{
 			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
-			timeScale = 1f;
 		}
 	}
 }

@@ -21,9 +21,6 @@ namespace UnityEngine
 			get { return destroying || destroyed; }
 		}
 
-		public string tag = "Untagged";
-		public int layer;
-
 		public GameObject(string name) : this(name, false)
 		{
 		}
@@ -109,12 +106,9 @@ namespace UnityEngine
 			}
 			foreach (RequireComponent require in componentType.GetCustomAttributes<RequireComponent>(true))
 			{
-				foreach (Type required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+				if (GetComponent(require.m_Type0) == null)
 				{
-					if (required != null && GetComponent(required) == null)
-					{
-						AddComponent(required);
-					}
+					AddComponent(require.m_Type0);
 				}
 			}
 			Component c = CreateComponent(componentType);
@@ -175,12 +169,6 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			T[] found = GetComponentsInChildren<T>(includeInactive);
-			return found.Length > 0 ? found[0] : default(T);
-		}
-
 		/// <summary>This object and its descendants, depth first; inactive ones only when asked for.</summary>
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
@@ -200,22 +188,6 @@ namespace UnityEngine
 			{
 				CollectInChildren(child.gameObject, includeInactive, result);
 			}
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				if (t.gameObject.activeInHierarchy)
-				{
-					T found = t.gameObject.GetComponent<T>();
-					if (found != null)
-					{
-						return found;
-					}
-				}
-			}
-			return default(T);
 		}
 
 		/// <summary>Destroys this object, its components and its children now: OnDisable, then OnDestroy.</summary>

@@ -7,7 +7,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public virtual Color color { get; set; } = Color.white;
-		public virtual bool raycastTarget { get; set; } = true;
 
 		public virtual void SetNativeSize()
 		{
@@ -32,15 +31,7 @@ namespace UnityEngine.UI
 
 	public class Image : MaskableGraphic
 	{
-		private float fill = 1f;
-
 		public Sprite sprite { get; set; }
-
-		public float fillAmount
-		{
-			get { return fill; }
-			set { fill = Mathf.Clamp01(value); }
-		}
 
 		public override void SetNativeSize()
 		{
@@ -66,14 +57,6 @@ namespace UnityEngine.UI
 
 	public class Text : MaskableGraphic
 	{
-		private string current = string.Empty;
-
-		public string text
-		{
-			get { return current; }
-			set { current = value ?? string.Empty; }
-		}
-
 		public FontStyle fontStyle { get; set; } = FontStyle.Normal;
 	}
 }

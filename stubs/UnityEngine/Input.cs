@@ -27,11 +27,6 @@ namespace UnityEngine
 			queued.Add(key);
 		}
 
-		public static bool GetKeyDown(KeyCode key)
-		{
-			return pressed.Contains(key);
-		}
-
 		public static bool GetKeyUp(KeyCode key)
 		{
 			return pressed.Contains(key);
@@ -63,12 +58,10 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
 
 		internal static void Reset()
 		{
 			width = 1280;
-			height = 720;
 		}
 	}
 }

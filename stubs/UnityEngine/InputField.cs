@@ -13,14 +13,7 @@ namespace UnityEngine.UI
 		public string text
 		{
 			get { return current; }
-			set
-			{
-				current = value ?? string.Empty;
-				if (textComponent != null)
-				{
-					textComponent.text = current;
-				}
-			}
+			set { current = value ?? string.Empty; }
 		}
 	}
 }

@@ -22,12 +22,6 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
 		/// <summary>
 		/// True once a value has been set for the property (there are no real shader property lists).
 		/// </summary>
@@ -39,20 +33,8 @@ namespace UnityEngine
 		public Color GetColor(string name) { return GetColor(Shader.PropertyToID(name)); }
 		public Color GetColor(int nameID) { return Get<Color>(nameID); }
 
-		public void SetFloat(string name, float value) { SetFloat(Shader.PropertyToID(name), value); }
 		public void SetFloat(int nameID, float value) { values[nameID] = value; }
-		public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
 		public float GetFloat(int nameID) { return Get<float>(nameID); }
-
-		public void SetVector(string name, Vector4 value) { SetVector(Shader.PropertyToID(name), value); }
-		public void SetVector(int nameID, Vector4 value) { values[nameID] = value; }
-		public Vector4 GetVector(string name) { return GetVector(Shader.PropertyToID(name)); }
-		public Vector4 GetVector(int nameID) { return Get<Vector4>(nameID); }
-
-		public void SetTexture(string name, Texture value) { SetTexture(Shader.PropertyToID(name), value); }
-		public void SetTexture(int nameID, Texture value) { values[nameID] = value; }
-		public Texture GetTexture(string name) { return GetTexture(Shader.PropertyToID(name)); }
-		public Texture GetTexture(int nameID) { return Get<Texture>(nameID); }
 
 		public void SetMatrix(string name, Matrix4x4 value) { values[Shader.PropertyToID(name)] = value; }
 		public Matrix4x4 GetMatrix(string name) { return Get<Matrix4x4>(Shader.PropertyToID(name)); }

@@ -5,12 +5,6 @@ namespace UnityEngine
 	{
 		private System.Numerics.Matrix4x4 m;
 
-		public float this[int row, int column]
-		{
-			get { return m[row, column]; }
-			set { m[row, column] = value; }
-		}
-
 		public Vector4 GetColumn(int index) { return new Vector4(m[0, index], m[1, index], m[2, index], m[3, index]); }
 
 		public void SetColumn(int index, Vector4 column)
@@ -20,7 +14,5 @@ namespace UnityEngine
 			m[2, index] = column.z;
 			m[3, index] = column.w;
 		}
-
-		public override string ToString() { return m.ToString(); }
 	}
 }

@@ -22,30 +22,6 @@ namespace UnityEngine
 			coroutine.Step();
 			return coroutine;
 		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null && routine.owner == this)
-			{
-				routine.Stop();
-			}
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in Coroutine.Running.ToArray())
-			{
-				if (c.owner == this && c.routine == routine)
-				{
-					c.Stop();
-				}
-			}
-		}
-
-		public void StopAllCoroutines()
-		{
-			Messages.StopCoroutines(this);
-		}
 	}
 
 	public class YieldInstruction
@@ -67,7 +43,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> Running = new List<Coroutine>();
 
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator routine;
 		private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		private float resumeTime;
 		private WWW waitWww;
@@ -78,7 +53,6 @@ namespace UnityEngine
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.routine = routine;
 			stack.Push(routine);
 		}
 

@@ -34,11 +34,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public int GetInstanceID()
-		{
-			return instanceId;
-		}
-
 		private static bool IsNull(Object o)
 		{
 			return ReferenceEquals(o, null) || o.destroyed;
@@ -112,16 +107,6 @@ namespace UnityEngine
 		{
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null, true);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, null, true);
@@ -136,11 +121,6 @@ namespace UnityEngine
 		{
 			T[] found = FindObjectsOfType<T>(false);
 			return found.Length > 0 ? found[0] : null;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return FindObjectsOfType<T>(false);
 		}
 
 		/// <summary>

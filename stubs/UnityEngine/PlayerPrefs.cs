@@ -67,21 +67,11 @@ namespace UnityEngine
 			return Values.Strings.TryGetValue(key, out string value) ? value : defaultValue;
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.Ints.ContainsKey(key) || Values.Floats.ContainsKey(key) || Values.Strings.ContainsKey(key);
-		}
-
 		public static void DeleteKey(string key)
 		{
 			Values.Ints.Remove(key);
 			Values.Floats.Remove(key);
 			Values.Strings.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			store = new Store();
 		}
 
 		public static void Save()

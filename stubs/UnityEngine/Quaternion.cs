@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): rotations as unit quaternions, with Unity's Euler order (Z, then X, then Y).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -20,46 +19,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-
-		public Quaternion normalized
-		{
-			get
-			{
-				float m = Mathf.Sqrt(Dot(this, this));
-				return m < 1e-6f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
-			}
-		}
-
-		/// <summary>
-		/// Degrees in [0, 360), read back as Unity does: pitch from the Y row of the rotation, yaw and roll from the
-		/// rest; at ±90° pitch the roll is put into the yaw.
-		/// </summary>
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				float m12 = 2f * (y * z - w * x);
-				if (Math.Abs(m12) > 0.999999f)
-				{
-					float m01 = 2f * (x * y - w * z), m00 = 1f - 2f * (y * y + z * z);
-					float pitch = m12 < 0f ? 90f : -90f;
-					float yaw = MathF.Atan2(m12 < 0f ? m01 : -m01, m00) * Mathf.Rad2Deg;
-					return new Vector3(Wrap(pitch), Wrap(yaw), 0f);
-				}
-				return new Vector3(
-					Wrap(MathF.Asin(-m12) * Mathf.Rad2Deg),
-					Wrap(MathF.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y)) * Mathf.Rad2Deg),
-					Wrap(MathF.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z)) * Mathf.Rad2Deg));
-			}
-			set { this = Euler(value); }
-		}
-
-		private static float Wrap(float degrees)
-		{
-			degrees %= 360f;
-			degrees = degrees < 0f ? degrees + 360f : degrees;
-			return degrees < 360f ? degrees : 0f;
-		}
 
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -125,42 +84,6 @@ namespace UnityEngine
 			return n < 1e-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-
-		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-		{
-			float cos = Dot(a, b);
-			if (cos < 0f)
-			{
-				// Takes the short way round.
-				cos = -cos;
-				b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-			}
-			float wa, wb;
-			if (cos > 0.9995f)
-			{
-				wa = 1f - t;
-				wb = t;
-			}
-			else
-			{
-				float theta = MathF.Acos(cos);
-				float sin = MathF.Sin(theta);
-				wa = MathF.Sin((1f - t) * theta) / sin;
-				wb = MathF.Sin(t * theta) / sin;
-			}
-			return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).normalized;
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float sign = Dot(a, b) < 0f ? -1f : 1f;
-			float s = 1f - t;
-			t *= sign;
-			return new Quaternion(a.x * s + b.x * t, a.y * s + b.y * t, a.z * s + b.z * t, a.w * s + b.w * t).normalized;
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
@@ -182,6 +105,5 @@ namespace UnityEngine
 
 		public override bool Equals(object other) { return other is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w); }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w); }
 	}
 }

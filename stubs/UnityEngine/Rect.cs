@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): a 2D rectangle from its minimum corner and size.
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Rect
@@ -31,7 +29,5 @@ namespace UnityEngine
 		{
 			return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		}
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
 }

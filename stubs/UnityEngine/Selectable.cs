@@ -5,7 +5,7 @@ namespace UnityEngine.UI
 {
 	// In a scene every UI control sits on a RectTransform.
 	[RequireComponent(typeof(RectTransform))]
-	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+	public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler
 	{
 		public bool interactable { get; set; } = true;
 
@@ -16,7 +16,6 @@ namespace UnityEngine.UI
 
 		public virtual void OnPointerDown(PointerEventData eventData) { }
 		public virtual void OnPointerUp(PointerEventData eventData) { }
-		public virtual void OnPointerEnter(PointerEventData eventData) { }
 		public virtual void OnPointerExit(PointerEventData eventData) { }
 	}
 }

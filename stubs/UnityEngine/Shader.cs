@@ -35,20 +35,8 @@ namespace UnityEngine
 			return id;
 		}
 
-		public static void SetGlobalFloat(string name, float value) { SetGlobal(PropertyToID(name), value); }
-		public static void SetGlobalFloat(int nameID, float value) { SetGlobal(nameID, value); }
-		public static float GetGlobalFloat(string name) { return GetGlobal<float>(PropertyToID(name)); }
-		public static float GetGlobalFloat(int nameID) { return GetGlobal<float>(nameID); }
-
-		public static void SetGlobalColor(string name, Color value) { SetGlobal(PropertyToID(name), value); }
-		public static void SetGlobalColor(int nameID, Color value) { SetGlobal(nameID, value); }
-		public static Color GetGlobalColor(string name) { return GetGlobal<Color>(PropertyToID(name)); }
-		public static Color GetGlobalColor(int nameID) { return GetGlobal<Color>(nameID); }
-
-		public static void SetGlobalVector(string name, Vector4 value) { SetGlobal(PropertyToID(name), value); }
 		public static void SetGlobalVector(int nameID, Vector4 value) { SetGlobal(nameID, value); }
 		public static Vector4 GetGlobalVector(string name) { return GetGlobal<Vector4>(PropertyToID(name)); }
-		public static Vector4 GetGlobalVector(int nameID) { return GetGlobal<Vector4>(nameID); }
 
 		private static void SetGlobal(int nameID, object value) { globals[nameID] = value; }
 

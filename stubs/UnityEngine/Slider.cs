@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.UI): a slider whose value stays in [minValue, maxValue] and reports each change.
+// Stand-in for the Unity engine (UnityEngine.UI): a slider whose value stays in [0, 1] and reports each change.
 using System;
 using UnityEngine.Events;
 
@@ -14,8 +14,6 @@ namespace UnityEngine.UI
 		private float current;
 
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-		public float minValue { get; set; } = 0f;
-		public float maxValue { get; set; } = 1f;
 
 		/// <summary>
 		/// Clamped to the range; a value that differs after clamping fires onValueChanged.
@@ -25,7 +23,7 @@ namespace UnityEngine.UI
 			get { return current; }
 			set
 			{
-				float clamped = Mathf.Clamp(value, minValue, maxValue);
+				float clamped = Mathf.Clamp01(value);
 				if (current != clamped)
 				{
 					current = clamped;

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Social's local user, a sign-in stand-in whose answer the host sets.
 using System;
-using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.Impl;
 
@@ -21,12 +20,8 @@ namespace UnityEngine
 			get { return User; }
 		}
 
-		/// <summary>Each achievement's last reported progress in percent (the host's record, not Unity API).</summary>
-		public static Dictionary<string, double> ReportedProgress { get; } = new Dictionary<string, double>();
-
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			ReportedProgress[achievementID] = progress;
 			if (callback != null)
 			{
 				callback(true);
@@ -42,7 +37,6 @@ namespace UnityEngine
 		{
 			SignInSucceeds = false;
 			AchievementsUIShown = 0;
-			ReportedProgress.Clear();
 			User = new LocalUser();
 		}
 	}

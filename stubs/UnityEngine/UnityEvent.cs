@@ -19,16 +19,6 @@ namespace UnityEngine.Events
 			(listeners ??= new List<Delegate>()).Add(call);
 		}
 
-		protected void RemoveCall(Delegate call)
-		{
-			listeners?.RemoveAll(d => d.Equals(call));
-		}
-
-		public void RemoveAllListeners()
-		{
-			listeners?.Clear();
-		}
-
 		/// <summary>
 		/// The listeners at the time of the call: ones added or removed while it runs count from the next call.
 		/// </summary>
@@ -42,7 +32,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { AddCall(call); }
-		public void RemoveListener(UnityAction call) { RemoveCall(call); }
 
 		public void Invoke()
 		{
@@ -57,7 +46,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
 
 		public void Invoke(T0 arg0)
 		{

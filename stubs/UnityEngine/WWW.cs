@@ -78,11 +78,6 @@ namespace UnityEngine
 			get { return task.IsCompleted; }
 		}
 
-		public float progress
-		{
-			get { return isDone ? 1f : 0f; }
-		}
-
 		/// <summary>Null or empty when the request succeeded; read it once isDone.</summary>
 		public string error
 		{
