@@ -62,7 +62,7 @@ namespace UnityEngine
 			Transform from = source.transform;
 			if (from is RectTransform)
 			{
-				go.transform.ReplaceWith((RectTransform)go.CreateComponent(typeof(RectTransform)));
+				go.AddComponent(typeof(RectTransform));
 				CopyFields(from, go.transform, map);
 			}
 			go.transform.localPositionValue = from.localPositionValue;
@@ -136,8 +136,12 @@ namespace UnityEngine
 		/// </summary>
 		private static bool IsCopied(object value)
 		{
-			return value == null || value is string || value.GetType().IsValueType || value is Object || value is Array
-				|| (value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>));
+			return value == null || value is string || value.GetType().IsValueType || value is Object || value is Array || IsList(value);
+		}
+
+		private static bool IsList(object value)
+		{
+			return value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>);
 		}
 
 		private static object CopyValue(object value, Dictionary<Object, Object> map)
@@ -155,7 +159,7 @@ namespace UnityEngine
 				}
 				return result;
 			}
-			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+			if (value is IList list && IsList(value))
 			{
 				var result = (IList)Activator.CreateInstance(value.GetType());
 				foreach (object item in list)

@@ -55,7 +55,7 @@ namespace UnityEngine
 				Debug.LogError("Destroying the transform component is not permitted; destroy the GameObject instead.");
 				return;
 			}
-			if (awoken && IsEnabled && gameObject.activeInHierarchy)
+			if (Messages.Runs(this))
 			{
 				Messages.Send(this, "OnDisable");
 			}

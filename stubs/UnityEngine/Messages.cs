@@ -25,14 +25,13 @@ namespace UnityEngine
 			All.Remove(c);
 		}
 
-		/// <summary>The most derived declaration of a message method, at any access level; null when there is none.</summary>
-		internal static MethodInfo Find(Type type, string name)
+		/// <summary>The most derived declaration of a message method with that many parameters, at any access level; null when there is none.</summary>
+		internal static MethodInfo Find(Type type, string name, int parameters)
 		{
 			if (methods.TryGetValue((type, name), out MethodInfo found))
 			{
 				return found;
 			}
-			int parameters = name == "OnApplicationPause" || name == "OnApplicationFocus" ? 1 : 0;
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (Type t = type; found == null && t != null && t != typeof(Object); t = t.BaseType)
 			{
@@ -51,7 +50,7 @@ namespace UnityEngine
 
 		internal static object Send(Component c, string name, params object[] args)
 		{
-			MethodInfo m = Find(c.GetType(), name);
+			MethodInfo m = Find(c.GetType(), name, args.Length);
 			if (m == null)
 			{
 				return null;
@@ -72,7 +71,7 @@ namespace UnityEngine
 		{
 			c.awoken = true;
 			Send(c, "Awake");
-			if (!c.destroyed && c.IsEnabled && c.gameObject.activeInHierarchy)
+			if (Runs(c))
 			{
 				Send(c, "OnEnable");
 			}
@@ -147,7 +146,7 @@ namespace UnityEngine
 			}
 		}
 
-		private static bool Runs(Component c)
+		internal static bool Runs(Component c)
 		{
 			return !c.destroyed && c.awoken && c.IsEnabled && c.gameObject.activeInHierarchy;
 		}

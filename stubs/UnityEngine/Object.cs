@@ -139,13 +139,7 @@ namespace UnityEngine
 				{
 					result.Add(t);
 				}
-				foreach (Component c in go.components)
-				{
-					if (c is T tc && !c.destroyed)
-					{
-						result.Add(tc);
-					}
-				}
+				result.AddRange(go.GetComponents<T>());
 			}
 			return result.ToArray();
 		}

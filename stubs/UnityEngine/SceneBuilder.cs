@@ -54,7 +54,7 @@ namespace UnityEngine
 					{
 						var child = new GameObject(field.Name);
 						child.transform.SetParent(component.transform, false);
-						var value = fieldType == typeof(Transform) ? child.transform : child.AddComponent(fieldType);
+						var value = child.AddComponent(fieldType);
 						field.SetValue(component, value);
 						path.Add(fieldType);
 						Fill(value, path);

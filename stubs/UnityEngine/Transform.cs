@@ -58,7 +58,7 @@ namespace UnityEngine
 				position = worldPosition;
 				rotation = worldRotation;
 				Vector3 parentScale = p == null ? Vector3.one : p.lossyScale;
-				localScaleValue = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
+				localScaleValue = Divide(worldScale, parentScale);
 			}
 			Messages.ActiveChanged(gameObject, wasActive);
 		}
@@ -123,7 +123,7 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(localRotationValue) * ((parentTransform == null ? p : parentTransform.InverseTransformPoint(p)) - localPositionValue);
-			return new Vector3(Divide(v.x, localScaleValue.x), Divide(v.y, localScaleValue.y), Divide(v.z, localScaleValue.z));
+			return Divide(v, localScaleValue);
 		}
 
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -135,9 +135,10 @@ namespace UnityEngine
 			}
 		}
 
-		private static float Divide(float a, float b)
+		/// <summary>a / b per component, 0 where b is 0.</summary>
+		private static Vector3 Divide(Vector3 a, Vector3 b)
 		{
-			return b == 0f ? 0f : a / b;
+			return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
 		}
 
 		/// <summary>Puts a RectTransform in this transform's place (same values, parent and children).</summary>

@@ -42,7 +42,8 @@ namespace UnityEngine
 					data = await File.ReadAllBytesAsync(cachePath);
 					return;
 				}
-				var uri = new Uri(url.Split('?')[0].StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? url.Split('?')[0] : url);
+				string address = url.Split('?')[0];
+				var uri = new Uri(address.StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? address : url);
 				if (uri.IsFile)
 				{
 					data = await File.ReadAllBytesAsync(uri.LocalPath);
