@@ -7,7 +7,6 @@ using UnityEngine;
 public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviorSingleton<T>
 {
 	private static T instance;
-	private bool initialized;
 
 	public static T Instance
 	{
@@ -28,11 +27,7 @@ public class MonoBehaviorSingleton<T> : MonoBehaviour where T : MonoBehaviorSing
 	protected void Awake()
 	{
 		instance = (T)this;
-		if (!initialized)
-		{
-			initialized = true;
-			Initialize();
-		}
+		Initialize();
 	}
 
 	protected virtual void Initialize()
