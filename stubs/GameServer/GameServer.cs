@@ -44,6 +44,7 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 
 	private const string CHANGE_NAME_TOKEN = "changeNameToken";
 	private const int FRIEND_REQUEST_SECONDS = 7 * 86400;
+	private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
 
 	public WorldData World;
 
@@ -61,8 +62,7 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 	protected override void Initialize()
 	{
 		string path = Path.Combine(AppContext.BaseDirectory, "stubs", "GameServer", "GameServerData.json");
-		JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
-		World = JsonSerializer.Deserialize<WorldData>(File.ReadAllText(path), options);
+		World = JsonSerializer.Deserialize<WorldData>(File.ReadAllText(path), jsonOptions);
 		GameData.Instance = World.GameData;
 		int now = GetServerTimeNow();
 		Player.SinglePlayerEnergy.Time = now;
@@ -77,7 +77,7 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 
 	public DateTime GetLocalTimeFromServerTime(int serverTime)
 	{
-		return DateTimeOffset.FromUnixTimeSeconds(serverTime).LocalDateTime;
+		return DateUtil.ConvertToDateTime(serverTime);
 	}
 
 	public void SetError(string message, GameServerErrorType errorType)
