@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,21 +13,6 @@ public class DataJobsTests : GameTest
 	private static Sprite Art(string name)
 	{
 		return Resources.Load<Sprite>(name);
-	}
-
-	private static void Until(Func<bool> done)
-	{
-		for (var i = 0; i < 2000 && !done(); i++)
-		{
-			Frames();
-			Thread.Sleep(2);
-		}
-		Assert.True(done());
-	}
-
-	private static GUI3DPopup Popup(string name)
-	{
-		return SceneBuilder.Build<GUI3DPopup>(name);
 	}
 
 	private static DungeonStagePrizeSetData PrizeSet(params ServerPrizeType[] types)
@@ -150,8 +134,7 @@ public class DataJobsTests : GameTest
 	[InlineData(RuntimePlatform.IPhonePlayer, null, null, "4.99 USD")]
 	public void ShopEntryInAppPriceOnDevice(RuntimePlatform platform, string storePrice, string currency, string shown)
 	{
-		Application.platform = platform;
-		Application.isEditor = false;
+		Device(platform);
 		if (storePrice != null)
 		{
 			IAPManager.Instance.AddProduct("com.game.gems_small", storePrice, currency);
@@ -253,10 +236,9 @@ public class DataJobsTests : GameTest
 		dummy.ShowLastOfferWall(ok => answers.Add("editor " + ok));
 		Assert.IsType<AdNetworkProviderDummy>(dummy.Provider);
 		UnityEngine.Object.DestroyImmediate(dummy.gameObject);
-		Application.platform = RuntimePlatform.Android;
-		Application.isEditor = false;
+		Device(RuntimePlatform.Android);
 		AdNetworkProviderTapjoy.VideoAvailable = AdNetworkProviderTapjoy.OfferWallAvailable = AdNetworkProviderTapjoy.UserCompletes = true;
-		GUI3DPopup popup = Popup("AdNetworkPopup");
+		GUI3DPopup popup = SceneBuilder.Build<GUI3DPopup>("AdNetworkPopup");
 		var ads = Scene<AdNetworkManager>();
 		Frames();
 		ads.RequestRewardVideo(ok => answers.Add("video " + ok));
@@ -277,10 +259,9 @@ public class DataJobsTests : GameTest
 	[Fact]
 	public void AdBusyRules()
 	{
-		Application.platform = RuntimePlatform.IPhonePlayer;
-		Application.isEditor = false;
+		Device(RuntimePlatform.IPhonePlayer);
 		AdNetworkProviderTapjoy.VideoAvailable = false;
-		GUI3DPopup wall = Popup("AdNetworkOfferWallPopup");
+		GUI3DPopup wall = SceneBuilder.Build<GUI3DPopup>("AdNetworkOfferWallPopup");
 		var ads = Scene<AdNetworkManager>();
 		var answers = new List<string>();
 		ads.RequestOfferWall(ok => answers.Add("initializing " + ok));
@@ -295,23 +276,10 @@ public class DataJobsTests : GameTest
 		Assert.Equal(new[] { "initializing False", "busy False", "video False", "no video False", "wall False" }, answers);
 	}
 
-	private static string BundleFiles(string manifestName)
-	{
-		string root = Path.Combine(Application.persistentDataPath, "cdn");
-		Directory.CreateDirectory(root);
-		File.WriteAllText(Path.Combine(root, "getAssetBundleVersion"), "7\r\n");
-		File.WriteAllText(Path.Combine(root, manifestName + "-7"), "{\"manifest\": {\"hero_pack_1a2b\": \"1a2b\", \"arena_9f\": \"9f\"}}");
-		File.WriteAllText(Path.Combine(root, "hero_pack_1a2b"), "{\"assets\": [\"knight\", \"mage\"]}");
-		File.WriteAllText(Path.Combine(root, "arena_9f"), "{\"assets\": [\"ArenaMap\"]}");
-		GameData.Instance.GameServerURL = new Uri(Path.Combine(root, "server")).AbsoluteUri;
-		return new Uri(root).AbsoluteUri + "/";
-	}
-
 	[Fact]
 	public void J24_AssetBundles()
 	{
-		Application.platform = RuntimePlatform.Android;
-		Application.isEditor = false;
+		Device(RuntimePlatform.Android);
 		string root = BundleFiles("android");
 		var bundles = Scene<AssetBundlesManager>(m => { m.androidUrlRoot = root; m.showDownloadingInfo = true; });
 		Frames();

@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -50,13 +52,62 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	/// <summary>Builds an object as the scene would hold it and activates it (Awake, OnEnable).</summary>
-	protected static T Scene<T>(Action<T> setup = null) where T : Component
+	/// <summary>Runs frames, giving background downloads time, until done holds.</summary>
+	protected static void Until(Func<bool> done, int maxFrames = 2000)
 	{
-		var component = SceneBuilder.Build<T>();
+		for (var i = 0; i < maxFrames && !done(); i++)
+		{
+			Frames();
+			Thread.Sleep(2);
+		}
+		Assert.True(done());
+	}
+
+	/// <summary>Builds an object as the scene would hold it (under parent if given) and activates it (Awake, OnEnable).</summary>
+	protected static T Scene<T>(Action<T> setup = null, Component parent = null) where T : Component
+	{
+		var component = SceneBuilder.Build<T>(null, parent ? parent.transform : null);
 		setup?.Invoke(component);
 		component.gameObject.SetActive(true);
 		return component;
+	}
+
+	/// <summary>Lays out plain popups under the names the game opens them by, hidden until shown.</summary>
+	protected static void Popups(params string[] names)
+	{
+		foreach (string name in names)
+		{
+			SceneBuilder.Build<GUI3DPopup>(name);
+		}
+	}
+
+	/// <summary>The name of the one child of layout that is shown.</summary>
+	protected static string ShownChild(Component layout)
+	{
+		return layout.GetComponentsInChildren<Transform>().Single(t => t.parent == layout.transform).name;
+	}
+
+	/// <summary>Runs the app on a device (Android or IPhonePlayer) rather than in the editor.</summary>
+	protected static void Device(RuntimePlatform platform)
+	{
+		Application.platform = platform;
+		Application.isEditor = false;
+	}
+
+	/// <summary>
+	/// Writes a bundle server's files (version 7, a manifest named manifestName-7 listing hero_pack and arena) to a
+	/// folder, points the game's server URL there and returns the folder's URL.
+	/// </summary>
+	protected static string BundleFiles(string manifestName)
+	{
+		string root = Path.Combine(Application.persistentDataPath, "cdn");
+		Directory.CreateDirectory(root);
+		File.WriteAllText(Path.Combine(root, "getAssetBundleVersion"), "7\r\n");
+		File.WriteAllText(Path.Combine(root, manifestName + "-7"), "{\"manifest\": {\"hero_pack_1a2b\": \"1a2b\", \"arena_9f\": \"9f\"}}");
+		File.WriteAllText(Path.Combine(root, "hero_pack_1a2b"), "{\"assets\": [\"knight\", \"mage\"]}");
+		File.WriteAllText(Path.Combine(root, "arena_9f"), "{\"assets\": [\"ArenaMap\"]}");
+		GameData.Instance.GameServerURL = new Uri(Path.Combine(root, "server")).AbsoluteUri;
+		return new Uri(root).AbsoluteUri + "/";
 	}
 
 	/// <summary>Starts the game's server stand-in, which fills GameData, and lets its first frame run.</summary>

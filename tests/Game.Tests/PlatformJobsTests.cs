@@ -8,12 +8,6 @@ using Xunit;
 
 public class PlatformJobsTests : GameTest
 {
-	private static void Device(RuntimePlatform platform)
-	{
-		Application.platform = platform;
-		Application.isEditor = false;
-	}
-
 	[Fact]
 	public void J27_SocialSignIn()
 	{

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,14 +22,6 @@ public class ScreenJobsTests : GameTest
 	private static string State
 	{
 		get { return GUI3DManager.Instance.TransitionManager.CurrentState; }
-	}
-
-	private static void Popups(params string[] names)
-	{
-		foreach (string name in names)
-		{
-			SceneBuilder.Build<GUI3DPopup>(name);
-		}
 	}
 
 	private static GUI3DPopup Current
@@ -213,8 +203,7 @@ public class ScreenJobsTests : GameTest
 	public void TeamScreen_PendingPopupsInOrder()
 	{
 		StartServer();
-		Application.platform = RuntimePlatform.IPhonePlayer;
-		Application.isEditor = false;
+		Device(RuntimePlatform.IPhonePlayer);
 		Social.User.authenticated = true;
 		Player.IsFirstTimeOfferAvailable = true;
 		Player.PlayedStageIds.AddRange(new[] { "campaign1_normal_1", "campaign1_normal_2" });
@@ -312,18 +301,17 @@ public class ScreenJobsTests : GameTest
 		var boost = Scene<TeamXpBoostBar>();
 		Popups("Shop");
 		SceneBuilder.Build<BuyExpansionScreen>(BuyExpansionScreen.GUI_NAME);
-		Func<string> shown = () => capacity.layout.GetComponentsInChildren<Transform>().Single(t => t.parent == capacity.layout.transform).name;
 		Frames();
 		Assert.Equal("3 10", capacity.amountText.text);
-		Assert.Equal("Recruit", shown());
+		Assert.Equal("Recruit", ShownChild(capacity.layout));
 		Assert.False(boost.container.activeSelf);
 		Player.SquadData.Heroes.AddRange(Enumerable.Range(10, 22).Select(id => new HeroData(id)));
 		Player.SquadData.CapacityLevel = 2;
 		Frames();
-		Assert.Equal("Expansion", shown());
+		Assert.Equal("Expansion", ShownChild(capacity.layout));
 		Player.SquadData.CapacityLevel = 3;
 		Frames();
-		Assert.Equal("MaxHeroes", shown());
+		Assert.Equal("MaxHeroes", ShownChild(capacity.layout));
 		capacity.recruitButton.onClick.Invoke();
 		Assert.Equal("Shop", Current.name);
 		capacity.levelUpCapacityButton.onClick.Invoke();
@@ -339,18 +327,12 @@ public class ScreenJobsTests : GameTest
 	public void J14_ArenaButton()
 	{
 		StartServer();
-		string folder = Path.Combine(Application.persistentDataPath, "bundles");
-		Directory.CreateDirectory(folder);
-		File.WriteAllText(Path.Combine(folder, "getAssetBundleVersion"), "7");
-		File.WriteAllText(Path.Combine(folder, "webplayer-7"), "{\"manifest\": {\"arena_1a\": \"1a\"}}");
-		File.WriteAllText(Path.Combine(folder, "arena_1a"), "{\"assets\": [\"ArenaMap\"]}");
-		GameData.Instance.GameServerURL = new Uri(Path.Combine(folder, "server")).AbsoluteUri;
 		AssetBundlesManager bundles = AssetBundlesManager.Instance;
 		bundles.useAssetBundlesInEditor = true;
 		bundles.editorPauseDownload = true;
-		bundles.webplayerUrlRoot = new Uri(folder + "/").AbsoluteUri;
+		bundles.webplayerUrlRoot = BundleFiles("webplayer");
 		bundles.StartDownload();
-		Until(() => bundles.IsCacheLoadedComplete);
+		Until(() => bundles.IsCacheLoadedComplete, 500);
 		var arena = Scene<ArenaButton>();
 		arena.Init();
 		Assert.False(arena.button.gameObject.activeSelf);
@@ -358,22 +340,12 @@ public class ScreenJobsTests : GameTest
 		arena.button.onClick.Invoke();
 		Assert.NotEqual("PvpArena", State);
 		bundles.editorPauseDownload = false;
-		Until(() => bundles.IsDownloadComplete);
+		Until(() => bundles.IsDownloadComplete, 500);
 		Frames(1, 1f);
 		Assert.True(arena.button.gameObject.activeSelf);
 		Assert.False(arena.downloadingContainer.activeSelf);
 		arena.button.onClick.Invoke();
 		Assert.Equal("PvpArena", State);
-	}
-
-	private static void Until(Func<bool> done)
-	{
-		for (int i = 0; i < 500 && !done(); i++)
-		{
-			Frames();
-			Thread.Sleep(2);
-		}
-		Assert.True(done());
 	}
 
 	private void OpenMissions()
@@ -425,8 +397,7 @@ public class ScreenJobsTests : GameTest
 	public void Missions_DailyRefreshAndAchievementsButton()
 	{
 		StartServer();
-		Application.platform = RuntimePlatform.Android;
-		Application.isEditor = false;
+		Device(RuntimePlatform.Android);
 		Social.SignInSucceeds = true;
 		int now = GameServer.Instance.GetServerTimeNow();
 		Player.DailyMissionsStartTime = now - 86400;

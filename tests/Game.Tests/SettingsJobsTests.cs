@@ -14,21 +14,6 @@ public class SettingsJobsTests : GameTest
 	private GameSettingsOptionsTab options;
 	private GameSettingsHelpTab help;
 
-	private static T Child<T>(Component parent, Action<T> setup = null) where T : Component
-	{
-		var component = SceneBuilder.Build<T>(null, parent ? parent.transform : null);
-		setup?.Invoke(component);
-		component.gameObject.SetActive(true);
-		return component;
-	}
-
-	private static T Popup<T>(string name = null, Action<T> setup = null) where T : GUI3DPopup
-	{
-		var popup = SceneBuilder.Build<T>(name ?? typeof(T).Name);
-		setup?.Invoke(popup);
-		return popup;
-	}
-
 	private static GUI3DPopup Find(string name)
 	{
 		return GUI3DPopupManager.Instance.FindPopup(name);
@@ -36,38 +21,38 @@ public class SettingsJobsTests : GameTest
 
 	private static GiftCodeTabSlot Slot(Component parent)
 	{
-		return Child<GiftCodeTabSlot>(parent, s =>
+		return Scene<GiftCodeTabSlot>(s =>
 		{
-			s.icons = Enumerable.Range(0, 3).Select(i => Child<Image>(s.iconsContainer)).ToArray();
-			s.lines = Enumerable.Range(0, 4).Select(i => Child<Image>(s.iconsContainer)).ToArray();
+			s.icons = Enumerable.Range(0, 3).Select(i => Scene<Image>(parent: s.iconsContainer)).ToArray();
+			s.lines = Enumerable.Range(0, 4).Select(i => Scene<Image>(parent: s.iconsContainer)).ToArray();
 			s.codeSprites = Enumerable.Range(0, 10).Select(i => Resources.Load<Sprite>("digit" + i)).ToArray();
-		});
+		}, parent);
 	}
 
 	/// <summary>The settings popup with its four tabs and the popups it opens, hidden in the scene until shown.</summary>
 	private void BuildSettings()
 	{
-		screen = Popup<GameSettingsScreen>(GameSettingsScreen.GUI_NAME);
-		profile = Child<GameSettingsProfileTab>(screen);
-		gift = Child<GameSettingsGiftCodeTab>(screen, t => t.slots = new[] { Slot(t), Slot(t), Slot(t), Slot(t) });
-		options = Child<GameSettingsOptionsTab>(screen, t =>
+		screen = SceneBuilder.Build<GameSettingsScreen>(GameSettingsScreen.GUI_NAME);
+		profile = Scene<GameSettingsProfileTab>(parent: screen);
+		gift = Scene<GameSettingsGiftCodeTab>(t => t.slots = new[] { Slot(t), Slot(t), Slot(t), Slot(t) }, screen);
+		options = Scene<GameSettingsOptionsTab>(t =>
 		{
-			t.socialButton = new[] { Child<Button>(t) };
+			t.socialButton = new[] { Scene<Button>(parent: t) };
 			t.androidButtons = new[] { new GameObject("android") };
 			t.gamecenterButtons = new[] { new GameObject("gamecenter") };
 			t.iCloudButtons = new GameObject[0];
 			t.editorButtons = new[] { new GameObject("editor") };
-		});
-		help = Child<GameSettingsHelpTab>(screen);
+		}, screen);
+		help = Scene<GameSettingsHelpTab>(parent: screen);
 		screen.tabs = new GameSettingsTab[] { profile, gift, options, help };
-		screen.helpshiftNotificationsCountGUI = new[] { Child<NotificationIconGUI>(screen) };
-		Popup<GUI3DPopup>("MessagePopup");
-		Popup<GUI3DPopup>("ConfirmationPopup");
-		Popup<ConfirmSyncExistingAccountPopup>();
-		Popup<GetCurrencyPopup>();
-		Popup<GenericPrizeDataScreen>();
-		Popup<ChangeNamePopup>();
-		Popup<ChangePortraitPopup>(null, p => p.acceptButtons = new[] { Child<Button>(p) });
+		screen.helpshiftNotificationsCountGUI = new[] { Scene<NotificationIconGUI>(parent: screen) };
+		Popups("MessagePopup", "ConfirmationPopup");
+		SceneBuilder.Build<ConfirmSyncExistingAccountPopup>();
+		SceneBuilder.Build<GetCurrencyPopup>();
+		SceneBuilder.Build<GenericPrizeDataScreen>();
+		SceneBuilder.Build<ChangeNamePopup>();
+		var portrait = SceneBuilder.Build<ChangePortraitPopup>();
+		portrait.acceptButtons = new[] { Scene<Button>(parent: portrait) };
 	}
 
 	/// <summary>A click on a tab toggle: the scene's toggle group turns the other toggles off first.</summary>
@@ -83,12 +68,6 @@ public class SettingsJobsTests : GameTest
 	private void AssertShown(int tab)
 	{
 		Assert.Equal(Enumerable.Range(0, 4).Select(i => i == tab), screen.tabs.Select(t => t.gameObject.activeSelf));
-	}
-
-	private static void Device(RuntimePlatform platform)
-	{
-		Application.platform = platform;
-		Application.isEditor = false;
 	}
 
 	private static void Restart()

@@ -254,7 +254,7 @@ public class VisualJobsTests : GameTest
 		foreach (var (gold, gems, inApp) in new[] { (100, 0, (string)null), (100, 5, null), (100, 5, "$0.99"), (0, 0, null) })
 		{
 			buy.Show(gold, gems, inApp);
-			shown.Add(buy.layout.GetComponentsInChildren<Transform>().Single(t => t.parent == buy.layout.transform).name + ":" + buy.priceText.text);
+			shown.Add(ShownChild(buy.layout) + ":" + buy.priceText.text);
 		}
 		Assert.Equal(new[] { "Gold:100", "Gems:5", "InApp:$0.99", "InApp:$0.99" }, shown);
 
