@@ -10,6 +10,7 @@ public static class Program
 {
 	public static void Main()
 	{
+		GameSettings.Instance.LoadSettings();
 		GameServer server = GameServer.Instance;
 		FrameDriver.RunFrame();
 
@@ -48,6 +49,8 @@ public static class Program
 	{
 		PlayerData player = GameData.Instance.PlayerData;
 		Console.WriteLine("[" + when + "] screen: " + GUI3DManager.Instance.TransitionManager.CurrentState
+			+ ", language: " + GUI3DLocalization.Instance.GetCurrentLanguage()
+			+ ", hero sort: " + GameSettings.Instance.heroesSortingType
 			+ ", player: " + player.SquadData.Name
 			+ ", friends: " + string.Join(", ", player.FriendListData.Friends.Select(f => f.name)));
 	}

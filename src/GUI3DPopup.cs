@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A popup in the scene, named by its GameObject's name and opened by GUI3DPopupManager.ShowPopup.
-/// OnAwake runs once when it first wakes, OnPopupInit on every opening. Its OK, Yes and No buttons
+/// A popup in the scene, named by its GameObject's name. GUI3DPopupManager.ShowPopup opens a fresh
+/// copy of it each time: OnAwake runs when the copy wakes, then OnPopupInit. Its OK, Yes and No buttons
 /// (each optional) close it with that result; messageText and titleText show the texts it was
 /// opened with.
 /// </summary>
@@ -52,12 +52,13 @@ public class GUI3DPopup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Hides the popup, then calls the handler it was opened with. close is accepted for the
-	/// callers: without outro animations every close is immediate.
+	/// Hides and destroys the popup, then calls the handler it was opened with. close is accepted
+	/// for the callers: without outro animations every close is immediate.
 	/// </summary>
 	public void Close(PopupResult result, bool close = true)
 	{
 		gameObject.SetActive(false);
+		Destroy(gameObject);
 		OnPopupCloseHandler handler = onClose;
 		onClose = null;
 		if (handler != null)

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Opens the popups present in the scene by name. Open popups stack; CurrentPopup is the last one
-/// opened that is still shown.
+/// Opens the popups present in the scene by name: the scene's popup stays hidden as a template and
+/// each opening shows a fresh copy of it, destroyed when it closes. Open popups stack; CurrentPopup
+/// is the last one opened that is still shown.
 /// </summary>
 public class GUI3DPopupManager : MonoBehaviorSingleton<GUI3DPopupManager>
 {
@@ -13,8 +14,8 @@ public class GUI3DPopupManager : MonoBehaviorSingleton<GUI3DPopupManager>
 	{
 		get
 		{
-			openPopups.RemoveAll(popup => !popup || !popup.gameObject.activeInHierarchy);
-			return openPopups.Count > 0 ? openPopups[openPopups.Count - 1] : null;
+			openPopups.RemoveAll(popup => !popup);
+			return openPopups.FindLast(popup => popup.gameObject.activeInHierarchy);
 		}
 	}
 
@@ -29,31 +30,39 @@ public class GUI3DPopupManager : MonoBehaviorSingleton<GUI3DPopupManager>
 	}
 
 	/// <summary>
-	/// Opens the popup showing text and title (when given). icon: no popup here shows one (the
-	/// game passes none). Returns null, with a warning, when the scene has no such popup.
+	/// Opens a copy of the scene's popup, under its name, showing text and title (when given). icon:
+	/// no popup here shows one (the game passes none). Returns null, with a warning, when the scene has
+	/// no such popup.
 	/// </summary>
 	public GUI3DPopup ShowPopup(string name, string text, string title, Sprite icon, GUI3DPopup.OnPopupCloseHandler onClose, GUI3DPopupParameters parameters)
 	{
-		GUI3DPopup popup = FindPopup(name);
-		if (!popup)
+		GUI3DPopup template = FindTemplate(name);
+		if (!template)
 		{
 			Debug.LogWarning("No popup named " + name);
 			return null;
 		}
-		openPopups.Remove(popup);
+		GUI3DPopup popup = Object.Instantiate(template, template.transform.parent);
+		popup.gameObject.name = name;
 		openPopups.Add(popup);
 		popup.Open(text, title, onClose, parameters);
 		return popup;
 	}
 
 	/// <summary>
-	/// The popup in the scene (shown or not) whose GameObject has this name, else null.
+	/// The last opened popup with this name that is still shown, else the scene's hidden one, else null.
 	/// </summary>
 	public GUI3DPopup FindPopup(string name)
 	{
+		GUI3DPopup open = openPopups.FindLast(popup => popup && popup.gameObject.activeInHierarchy && popup.gameObject.name == name);
+		return open ? open : FindTemplate(name);
+	}
+
+	private GUI3DPopup FindTemplate(string name)
+	{
 		foreach (GUI3DPopup popup in Object.FindObjectsOfType<GUI3DPopup>(true))
 		{
-			if (popup.gameObject.name == name)
+			if (popup.gameObject.name == name && !openPopups.Contains(popup))
 			{
 				return popup;
 			}

@@ -230,9 +230,13 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 		});
 	}
 
+	/// <summary>
+	/// Refuses (false, null) when the device is signed in to no platform account, as there is nothing to link.
+	/// </summary>
 	public void ValidateSyncAccount(Action<bool, ValidateSyncAccountResponseData> onComplete)
 	{
-		Answer(() => onComplete(true, new ValidateSyncAccountResponseData { status = ValidateSyncAccountResponseData.Status.OK, existingAccount = World.ExistingAccount }));
+		bool signedIn = !string.IsNullOrEmpty(PlatformLoginData.Instance.GetAccountAliasId());
+		Answer(() => onComplete(signedIn, signedIn ? new ValidateSyncAccountResponseData { status = ValidateSyncAccountResponseData.Status.OK, existingAccount = World.ExistingAccount } : null));
 	}
 
 	/// <summary>

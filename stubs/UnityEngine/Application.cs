@@ -28,7 +28,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		private static readonly string defaultDataPath = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
+		private static readonly string defaultDataPath = Path.Combine(Path.GetTempPath(), "unity-standin");
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxEditor;
 		public static bool isEditor { get; set; } = true;
@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		private static string dataPath = defaultDataPath;
 
-		/// <summary>A folder under the temp dir, one per process by default; created when read.</summary>
+		/// <summary>A folder under the temp dir, the same for every run by default (as the app's own folder); created when read.</summary>
 		public static string persistentDataPath
 		{
 			get

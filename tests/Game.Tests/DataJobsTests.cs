@@ -238,7 +238,7 @@ public class DataJobsTests : GameTest
 		UnityEngine.Object.DestroyImmediate(dummy.gameObject);
 		Device(RuntimePlatform.Android);
 		AdNetworkProviderTapjoy.VideoAvailable = AdNetworkProviderTapjoy.OfferWallAvailable = AdNetworkProviderTapjoy.UserCompletes = true;
-		GUI3DPopup popup = SceneBuilder.Build<GUI3DPopup>("AdNetworkPopup");
+		Popups("AdNetworkPopup");
 		var ads = Scene<AdNetworkManager>();
 		Frames();
 		ads.RequestRewardVideo(ok => answers.Add("video " + ok));
@@ -250,7 +250,7 @@ public class DataJobsTests : GameTest
 		ads.ShowLastOfferWall(ok => answers.Add("offers " + ok));
 		Frames();
 		ads.ShowVideoReward(ok => answers.Add("popup " + ok));
-		popup.OkButton.onClick.Invoke();
+		GUI3DPopupManager.Instance.CurrentPopup.OkButton.onClick.Invoke();
 		AdNetworkProviderTapjoy.VideoAvailable = AdNetworkProviderTapjoy.OfferWallAvailable = AdNetworkProviderTapjoy.UserCompletes = false;
 		Assert.IsType<AdNetworkProviderTapjoy>(ads.Provider);
 		Assert.Equal(new[] { "editor True", "editor True", "video True", "watched True", "wall True", "offers True", "popup True" }, answers);
@@ -261,7 +261,7 @@ public class DataJobsTests : GameTest
 	{
 		Device(RuntimePlatform.IPhonePlayer);
 		AdNetworkProviderTapjoy.VideoAvailable = false;
-		GUI3DPopup wall = SceneBuilder.Build<GUI3DPopup>("AdNetworkOfferWallPopup");
+		Popups("AdNetworkOfferWallPopup");
 		var ads = Scene<AdNetworkManager>();
 		var answers = new List<string>();
 		ads.RequestOfferWall(ok => answers.Add("initializing " + ok));
@@ -272,7 +272,7 @@ public class DataJobsTests : GameTest
 		Frames();
 		ads.ShowLastRewardVideo(ok => answers.Add("no video " + ok));
 		ads.ShowOfferWall(ok => answers.Add("wall " + ok));
-		wall.NoButton.onClick.Invoke();
+		GUI3DPopupManager.Instance.CurrentPopup.NoButton.onClick.Invoke();
 		Assert.Equal(new[] { "initializing False", "busy False", "video False", "no video False", "wall False" }, answers);
 	}
 

@@ -30,12 +30,12 @@ public class SettingsJobsTests : GameTest
 	}
 
 	/// <summary>The settings popup with its four tabs and the popups it opens, hidden in the scene until shown.</summary>
-	private void BuildSettings()
+	private static void BuildSettings()
 	{
-		screen = SceneBuilder.Build<GameSettingsScreen>(GameSettingsScreen.GUI_NAME);
-		profile = Scene<GameSettingsProfileTab>(parent: screen);
-		gift = Scene<GameSettingsGiftCodeTab>(t => t.slots = new[] { Slot(t), Slot(t), Slot(t), Slot(t) }, screen);
-		options = Scene<GameSettingsOptionsTab>(t =>
+		var screen = SceneBuilder.Build<GameSettingsScreen>(GameSettingsScreen.GUI_NAME);
+		var profile = Scene<GameSettingsProfileTab>(parent: screen);
+		var gift = Scene<GameSettingsGiftCodeTab>(t => t.slots = new[] { Slot(t), Slot(t), Slot(t), Slot(t) }, screen);
+		var options = Scene<GameSettingsOptionsTab>(t =>
 		{
 			t.socialButton = new[] { Scene<Button>(parent: t) };
 			t.androidButtons = new[] { new GameObject("android") };
@@ -43,7 +43,7 @@ public class SettingsJobsTests : GameTest
 			t.iCloudButtons = new GameObject[0];
 			t.editorButtons = new[] { new GameObject("editor") };
 		}, screen);
-		help = Scene<GameSettingsHelpTab>(parent: screen);
+		var help = Scene<GameSettingsHelpTab>(parent: screen);
 		screen.tabs = new GameSettingsTab[] { profile, gift, options, help };
 		screen.helpshiftNotificationsCountGUI = new[] { Scene<NotificationIconGUI>(parent: screen) };
 		Popups("MessagePopup", "ConfirmationPopup");
@@ -53,6 +53,22 @@ public class SettingsJobsTests : GameTest
 		SceneBuilder.Build<ChangeNamePopup>();
 		var portrait = SceneBuilder.Build<ChangePortraitPopup>();
 		portrait.acceptButtons = new[] { Scene<Button>(parent: portrait) };
+	}
+
+	/// <summary>Opens the settings popup as the game does and takes the copy shown, with its tabs.</summary>
+	private void Show(bool autoLoginAccount = false)
+	{
+		GameSettingsScreen.Show(autoLoginAccount);
+		Opened();
+	}
+
+	private void Opened()
+	{
+		screen = (GameSettingsScreen)Find(GameSettingsScreen.GUI_NAME);
+		profile = (GameSettingsProfileTab)screen.tabs[0];
+		gift = (GameSettingsGiftCodeTab)screen.tabs[1];
+		options = (GameSettingsOptionsTab)screen.tabs[2];
+		help = (GameSettingsHelpTab)screen.tabs[3];
 	}
 
 	/// <summary>A click on a tab toggle: the scene's toggle group turns the other toggles off first.</summary>
@@ -122,6 +138,10 @@ public class SettingsJobsTests : GameTest
 		Assert.Equal("es-ES", loaded.language);
 		Assert.Equal(SortingHeroesTypes.PowerRating, loaded.heroesSortingType);
 		Assert.Equal(new[] { "c", "b" }, loaded.chatBlockedPlayers);
+
+		// The start loads them once (example/Program.cs): the game then speaks the saved language.
+		GameSettings.Instance.LoadSettings();
+		Assert.Equal("Este código de regalo no existe.", new GUI3DLocalizationTextProxy("GameSettings", "GIFT_CODE_NOT_FOUND").ToString());
 	}
 
 	[Fact]
@@ -143,6 +163,7 @@ public class SettingsJobsTests : GameTest
 		BuildSettings();
 		var result = PopupResult.Ok;
 		GUI3DPopupManager.Instance.ShowPopup(GameSettingsScreen.GUI_NAME, (p, r) => result = r, new GameSettingsScreenParameters());
+		Opened();
 		Assert.Same(screen, GUI3DPopupManager.Instance.CurrentPopup);
 		AssertShown(0);
 		Assert.Equal("player1", screen.playerIdText.text);
@@ -157,14 +178,24 @@ public class SettingsJobsTests : GameTest
 		screen.debugButton.onClick.Invoke();
 		Assert.True(screen.debugContainer.activeSelf);
 
+		Select(2);
 		screen.closeButton.onClick.Invoke();
 		Assert.Equal(PopupResult.No, result);
 		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
 
-		GameSettingsScreen.Show(true);
+		// Opened again, it is a fresh popup: Options runs the link flow, which the server refuses with no platform account.
+		Show(true);
 		AssertShown(2);
 		Assert.False(screen.debugContainer.activeSelf);
 		Assert.False(screen.AutoLoginAccount);
+		Frames(2);
+		Assert.False(GameData.Instance.AccountLoginResponseData.synchronizedInCurrentPlatform);
+		Assert.Same(screen, GUI3DPopupManager.Instance.CurrentPopup);
+		for (var i = 0; i < 10; i++)
+		{
+			screen.debugButton.onClick.Invoke();
+		}
+		Assert.True(screen.debugContainer.activeSelf);
 	}
 
 	[Fact]
@@ -174,7 +205,7 @@ public class SettingsJobsTests : GameTest
 		Social.SignInSucceeds = true;
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
+		Show();
 		Select(2);
 		Assert.True(options.androidButtons[0].activeSelf);
 		Assert.False(options.editorButtons[0].activeSelf);
@@ -200,13 +231,6 @@ public class SettingsJobsTests : GameTest
 		Assert.True(options.signOutButton.gameObject.activeSelf);
 		Assert.True(options.linkAcccountButton.gameObject.activeSelf);
 
-		options.linkAcccountButton.onClick.Invoke();
-		Frames(2);
-		Assert.True(GameData.Instance.AccountLoginResponseData.synchronizedInCurrentPlatform);
-		Assert.Equal("Player", GameData.Instance.PlayerData.SquadData.Name);
-		Assert.True(options.accountLinkedContainer.activeSelf);
-		Assert.False(options.linkAcccountButton.gameObject.activeSelf);
-
 		options.signOutButton.onClick.Invoke();
 		Assert.False(SocialChecker.Instance.Authenticated);
 		Assert.True(options.notLoggedInContainer.activeSelf);
@@ -221,6 +245,15 @@ public class SettingsJobsTests : GameTest
 		Frames();
 		Assert.False(options.mutedFxImage.activeSelf);
 		Assert.True(options.mutedMusicImage.activeSelf);
+
+		// Closed on this tab and opened again to link the account: the fresh popup signs in and links.
+		screen.closeButton.onClick.Invoke();
+		Show(true);
+		Frames(5, 1f);
+		Assert.True(GameData.Instance.AccountLoginResponseData.synchronizedInCurrentPlatform);
+		Assert.Equal("Player", GameData.Instance.PlayerData.SquadData.Name);
+		Assert.True(options.accountLinkedContainer.activeSelf);
+		Assert.False(options.linkAcccountButton.gameObject.activeSelf);
 		Restart();
 		Assert.Equal(0.5f, ConfigParams.Instance.FxVolume);
 		Assert.Equal(0f, ConfigParams.Instance.MusicVolume);
@@ -233,19 +266,20 @@ public class SettingsJobsTests : GameTest
 		Social.SignInSucceeds = true;
 		StartServer().World.ExistingAccount = true;
 		BuildSettings();
-		var confirm = Find("ConfirmSyncExistingAccountPopup");
-		GameSettingsScreen.Show(true);
+		Show(true);
 		Frames(3, 1f);
+		var confirm = Find("ConfirmSyncExistingAccountPopup");
 		Assert.True(confirm.gameObject.activeSelf);
 		Assert.Equal("This account already has a squad. Do you want to load it on this device?", confirm.messageText.text);
 		confirm.NoButton.onClick.Invoke();
 		Frames(2);
-		Assert.False(confirm.gameObject.activeSelf);
+		Assert.False(Find("ConfirmSyncExistingAccountPopup").gameObject.activeSelf);
 		Assert.False(GameData.Instance.AccountLoginResponseData.synchronizedInCurrentPlatform);
 
 		options.linkAcccountButton.onClick.Invoke();
 		Frames();
-		confirm.YesButton.onClick.Invoke();
+		Find("ConfirmSyncExistingAccountPopup").YesButton.onClick.Invoke();
+		confirm = Find("ConfirmSyncExistingAccountPopup");
 		Assert.Equal("The progress on this device will be lost. Are you sure?", confirm.messageText.text);
 		confirm.YesButton.onClick.Invoke();
 		Frames();
@@ -259,7 +293,7 @@ public class SettingsJobsTests : GameTest
 	{
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
+		Show();
 		Assert.Equal("Commander", profile.playerNameText.text);
 		Assert.Equal("5", profile.playerLevelText.text);
 		Assert.Equal("350 1000", profile.playerXpText.text);
@@ -278,6 +312,15 @@ public class SettingsJobsTests : GameTest
 		profile.viewGuildButton.onClick.Invoke();
 		Assert.False(screen.gameObject.activeSelf);
 		Assert.Equal("Guild", GUI3DManager.Instance.TransitionManager.CurrentState);
+
+		var player = GameData.Instance.PlayerData;
+		player.Level = 5;
+		player.HonorPoints = 1300;
+		player.Stats.MultiplayerMatchesWon = 10;
+		Show();
+		Assert.Equal("6", profile.playerLevelText.text);
+		Assert.Equal("1300", profile.trophiesText.text);
+		Assert.Equal("10", profile.arenaWinsText.text);
 	}
 
 	[Fact]
@@ -288,7 +331,7 @@ public class SettingsJobsTests : GameTest
 		GameData.Instance.PlayerData.NextLevelXP = 0;
 		GameData.Instance.PlayerData.GuildData = null;
 		BuildSettings();
-		GameSettingsScreen.Show();
+		Show();
 		Frames();
 		Assert.Equal("-", profile.arenaRankText.text);
 		Assert.False(profile.playerXpText.gameObject.activeSelf);
@@ -311,7 +354,7 @@ public class SettingsJobsTests : GameTest
 		sdk.LastShownScreen = null;
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
+		Show();
 		Assert.Equal("YOUR_HELPSHIFT_IOS_APP_ID", sdk.AppId);
 		Assert.Equal("2", screen.helpshiftNotificationsCountGUI[0].countText.text);
 
@@ -333,7 +376,7 @@ public class SettingsJobsTests : GameTest
 	{
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
+		Show();
 		Select(1);
 		Drag(gift.slots[0], -270f);
 		Drag(gift.slots[1], -500f);
@@ -355,19 +398,18 @@ public class SettingsJobsTests : GameTest
 		Frames();
 		Assert.Equal(170, Inventory.GetResourcesAmount(InventoryData.GEMS));
 		Assert.Equal(6000, Inventory.GetResourcesAmount(InventoryData.GOLD));
-		var prizeScreen = Find("GenericPrizeDataScreen");
-		Assert.Same(prizeScreen, GUI3DPopupManager.Instance.CurrentPopup);
-		prizeScreen.OkButton.onClick.Invoke();
-		Assert.True(prizeScreen.gameObject.activeSelf);
-		prizeScreen.OkButton.onClick.Invoke();
-		Assert.False(prizeScreen.gameObject.activeSelf);
+		Assert.Equal("GenericPrizeDataScreen", GUI3DPopupManager.Instance.CurrentPopup.name);
+		GUI3DPopupManager.Instance.CurrentPopup.OkButton.onClick.Invoke();
+		Assert.Equal("GenericPrizeDataScreen", GUI3DPopupManager.Instance.CurrentPopup.name);
+		GUI3DPopupManager.Instance.CurrentPopup.OkButton.onClick.Invoke();
+		Assert.False(Find("GenericPrizeDataScreen").gameObject.activeSelf);
 		Assert.False(ShowPrizesManager.Instance.IsShowPrizesInProgress);
 		Frames(2);
-		var message = Find("MessagePopup");
-		Assert.False(message.gameObject.activeSelf);
+		Assert.False(Find("MessagePopup").gameObject.activeSelf);
 
 		gift.claimButton.onClick.Invoke();
 		Frames();
+		var message = Find("MessagePopup");
 		Assert.True(message.gameObject.activeSelf);
 		Assert.Equal("You have already claimed this gift code.", message.messageText.text);
 	}
@@ -379,7 +421,7 @@ public class SettingsJobsTests : GameTest
 	{
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
+		Show();
 		Select(1);
 		EnterCode(code);
 		gift.claimButton.onClick.Invoke();
@@ -409,11 +451,16 @@ public class SettingsJobsTests : GameTest
 	{
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
-		var popup = (ChangeNamePopup)Find(ChangeNamePopup.GUI_NAME);
-		var confirm = Find("ConfirmationPopup");
+		Show();
+		ChangeNamePopup popup = null;
+		void Open()
+		{
+			profile.changeNameButton.onClick.Invoke();
+			popup = (ChangeNamePopup)Find(ChangeNamePopup.GUI_NAME);
+		}
+		GUI3DPopup Confirmation() => Find("ConfirmationPopup");
 		var squad = GameData.Instance.PlayerData.SquadData;
-		profile.changeNameButton.onClick.Invoke();
+		Open();
 		Frames();
 		Assert.Equal("Commander", popup.nameField.text);
 		Assert.Equal("1", popup.tokensAmountText.text);
@@ -426,35 +473,35 @@ public class SettingsJobsTests : GameTest
 		Assert.True(popup.useButton.interactable && popup.buyButton.interactable);
 		Assert.Equal(FontStyle.Normal, popup.nameField.textComponent.fontStyle);
 		popup.useButton.onClick.Invoke();
-		Assert.Equal("Change your squad name to Hero?", confirm.messageText.text);
-		confirm.NoButton.onClick.Invoke();
+		Assert.Equal("Change your squad name to Hero?", Confirmation().messageText.text);
+		Confirmation().NoButton.onClick.Invoke();
 		Frames();
 		Assert.True(popup.gameObject.activeSelf);
 		Assert.Equal("Commander", squad.Name);
 		popup.useButton.onClick.Invoke();
-		confirm.YesButton.onClick.Invoke();
+		Confirmation().YesButton.onClick.Invoke();
 		Assert.False(popup.gameObject.activeSelf);
 		Frames(2);
 		Assert.Equal("Hero", squad.Name);
 		Assert.Equal("Hero", profile.playerNameText.text);
 		Assert.Equal(0, Inventory.GetResourcesAmount("changeNameToken"));
 
-		profile.changeNameButton.onClick.Invoke();
+		Open();
 		popup.nameField.text = "Zed";
 		Frames();
 		Assert.False(popup.useButton.interactable);
 		Assert.True(popup.buyButton.interactable);
 		popup.buyButton.onClick.Invoke();
-		confirm.YesButton.onClick.Invoke();
+		Confirmation().YesButton.onClick.Invoke();
 		Frames();
 		Assert.Equal("Zed", squad.Name);
 		Assert.Equal(20, Inventory.GetResourcesAmount(InventoryData.GEMS));
 
-		profile.changeNameButton.onClick.Invoke();
+		Open();
 		popup.nameField.text = "Max";
 		popup.buyButton.onClick.Invoke();
 		Assert.True(Find("GetCurrencyPopup").gameObject.activeSelf);
-		Assert.False(confirm.gameObject.activeSelf);
+		Assert.False(Confirmation().gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -462,9 +509,9 @@ public class SettingsJobsTests : GameTest
 	{
 		StartServer();
 		BuildSettings();
-		GameSettingsScreen.Show();
-		var popup = (ChangePortraitPopup)Find(ChangePortraitPopup.GUI_NAME);
+		Show();
 		profile.changePlayerPortraitButton.onClick.Invoke();
+		var popup = (ChangePortraitPopup)Find(ChangePortraitPopup.GUI_NAME);
 		var items = MasterList<PlayerPortraitsMasterList, PlayerPortraitEntry>.Instance.Entries.Select(popup.portraitsScrollList.GetItemFromDataItem).ToArray();
 		Assert.Equal(3, items.Length);
 		Assert.Equal("portrait_mage", items[1].image.sprite.name);

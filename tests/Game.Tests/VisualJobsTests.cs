@@ -345,20 +345,20 @@ public class VisualJobsTests : GameTest
 	[Fact]
 	public void J39_GearMaxedAndViewSpritesPopups()
 	{
-		var gear = SceneBuilder.Build<GearMaxedPopup>("GearMaxedPopup");
-		var viewer = SceneBuilder.Build<ViewSpritesPopup>(ViewSpritesPopup.POPUP_ID);
+		SceneBuilder.Build<GearMaxedPopup>("GearMaxedPopup");
+		SceneBuilder.Build<ViewSpritesPopup>(ViewSpritesPopup.POPUP_ID);
 		var called = 0;
 		PopupResult? result = null;
-		GUI3DPopupManager.Instance.ShowPopup("GearMaxedPopup", (p, r) => result = r, new GearMaxedPopup.GearMaxedPopupParameters(() => called++));
-		gear.OkButton.onClick.Invoke();
+		GUI3DPopupManager.Instance.ShowPopup("GearMaxedPopup", (p, r) => result = r, new GearMaxedPopup.GearMaxedPopupParameters(() => called++)).OkButton.onClick.Invoke();
 		Assert.Equal(1, called);
 		Assert.Equal(PopupResult.Ok, result);
-		Assert.False(gear.gameObject.activeSelf);
+		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
 		var sprites = new List<Sprite> { Resources.Load<Sprite>("Heroes/archer"), Resources.Load<Sprite>("Heroes/mage") };
 		ViewSpritesPopup.Show(sprites, null);
-		Assert.Same(viewer, GUI3DPopupManager.Instance.CurrentPopup);
+		var viewer = (ViewSpritesPopup)GUI3DPopupManager.Instance.CurrentPopup;
 		Assert.Equal(sprites, viewer.scrollList.content.GetComponentsInChildren<ViewSpriteItem>().Select(item => item.img.sprite));
 		ViewSpritesPopup.Show(sprites.Take(1).ToList(), null);
+		viewer = (ViewSpritesPopup)GUI3DPopupManager.Instance.CurrentPopup;
 		Assert.Single(viewer.scrollList.content.GetComponentsInChildren<ViewSpriteItem>());
 	}
 
