@@ -87,6 +87,11 @@ public class DataJobsTests : GameTest
 		GameData.Instance.ActiveLimitedTimeSales = new[] { new ActiveLimitedTimeSaleData { ShopEntryId = "gold_small", PriceDiscountPercent = 30, AmountIncreasePercent = 50, StartTime = now - 10, EndTime = now + 10 } };
 		ShopEntry gold = ShopMasterList.Instance.GetEntryById("gold_small");
 		Assert.True(gold.ShowInShop);
+		GUI3DLocalization.Instance.SetCurrentLanguage("en-US");
+		Assert.Equal("Pile of gold", gold.NameLocalizable.ToString());
+		GUI3DLocalization.Instance.SetCurrentLanguage("es-ES");
+		Assert.Equal("Montón de oro", gold.NameLocalizable.ToString());
+		GUI3DLocalization.Instance.SetCurrentLanguage(null);
 		Assert.Equal((7, 10, 0, 150), (gold.GetCostGems(now), gold.GetCostGems(now, false), gold.GetCostGold(now), gold.GetAmountPercent(now)));
 		Assert.Equal(ShopScreenTabIndex.Gold, gold.GetShopScreenTabIndex());
 		ShopEntry gems = ShopMasterList.Instance.GetEntryById("gems_small");
@@ -216,10 +221,11 @@ public class DataJobsTests : GameTest
 		var stage = new BattleConfigurationParameters(SinglePlayerMasterList.Instance.GetEntryById("campaign1_normal_1"));
 		Assert.Equal(4, stage.GetEnergyCost());
 		Assert.Equal(new[] { "Gold 50-150", "XP 20-20" }, stage.GetServerPrizes().Select(p => p.PrizeType + " " + p.PrizeMinAmount + "-" + p.PrizeMaxAmount));
-		var arena = new BattleConfigurationParameters(new FindOpponentResultData { level = 2 });
+		StartServer();
+		var arena = new BattleConfigurationParameters(new FindOpponentResultData { level = GameData.Instance.PlayerData.Level });
 		Assert.Equal(1, arena.GetEnergyCost());
 		ServerPrizeData pvp = Assert.Single(arena.GetServerPrizes());
-		Assert.Equal((ServerPrizeType.PvpCurrency, 10, 10, 10), (pvp.PrizeType, pvp.PrizeAmount, pvp.PrizeMinAmount, pvp.PrizeMaxAmount));
+		Assert.Equal((ServerPrizeType.PvpCurrency, 20, 20, 20), (pvp.PrizeType, pvp.PrizeAmount, pvp.PrizeMinAmount, pvp.PrizeMaxAmount));
 		Assert.Empty(new BattleConfigurationParameters(new FindOpponentResultData { level = 0 }).GetServerPrizes());
 		var dungeon = new BattleConfigurationParameters(new DungeonStageData { EnergyRequirement = 6, PrizeSets = new List<DungeonStagePrizeSetData> { PrizeSet(ServerPrizeType.Gold), PrizeSet(ServerPrizeType.Gems, ServerPrizeType.Hero) } });
 		Assert.Equal(6, dungeon.GetEnergyCost());
