@@ -5,12 +5,25 @@ public class ShopScreen : GUI3DPopup
 {
 	private const string GUI_NAME = "Shop";
 
+	public ShopScrollList scrollList;
+
+	public ShopScreenTabIndex Tab { get; private set; }
+
 	/// <summary>
-	/// tab and animated are accepted for the caller; the shop opens as it is.
+	/// animated is accepted for the caller: without transitions every opening is immediate.
 	/// </summary>
 	public static void Show(ShopScreenTabIndex tab, OnPopupCloseHandler onClose, bool animated)
 	{
-		GUI3DPopupManager.Instance.ShowPopup(GUI_NAME, onClose);
+		((ShopScreen)GUI3DPopupManager.Instance.ShowPopup(GUI_NAME, onClose)).ShowTab(tab);
+	}
+
+	/// <summary>
+	/// Lists the master list's entries shown in the shop whose tab is tab.
+	/// </summary>
+	private void ShowTab(ShopScreenTabIndex tab)
+	{
+		Tab = tab;
+		scrollList.Init(MasterList<ShopMasterList, ShopEntry>.Instance.Entries.FindAll(entry => entry.ShowInShop && entry.GetShopScreenTabIndex() == tab), null);
 	}
 
 	public static bool IsVisible()

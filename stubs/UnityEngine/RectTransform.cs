@@ -8,6 +8,12 @@ namespace UnityEngine
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100f, 100f);
 
+		/// <summary>The rectangle in local space from sizeDelta around the pivot: the size while the anchors meet (stretched anchors would need the parent's layout).</summary>
+		public Rect rect
+		{
+			get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); }
+		}
+
 		public Vector2 anchoredPosition
 		{
 			get { return localPosition; }

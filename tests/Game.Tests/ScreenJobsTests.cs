@@ -299,7 +299,7 @@ public class ScreenJobsTests : GameTest
 			}
 		});
 		var boost = Scene<TeamXpBoostBar>();
-		Popups("Shop");
+		SceneBuilder.Build<ShopScreen>("Shop");
 		SceneBuilder.Build<BuyExpansionScreen>(BuyExpansionScreen.GUI_NAME);
 		Frames();
 		Assert.Equal("3 10", capacity.amountText.text);
@@ -313,7 +313,12 @@ public class ScreenJobsTests : GameTest
 		Frames();
 		Assert.Equal("MaxHeroes", ShownChild(capacity.layout));
 		capacity.recruitButton.onClick.Invoke();
-		Assert.Equal("Shop", Current.name);
+		var shop = (ShopScreen)Current;
+		Assert.Equal(ShopScreenTabIndex.Summons, shop.Tab);
+		Assert.Empty(shop.scrollList.GetComponentsInChildren<ShopEntryGUI>());
+		ShopScreen.Show(ShopScreenTabIndex.Gold, null, false);
+		var rows = ((ShopScreen)Current).scrollList.GetComponentsInChildren<ShopEntryGUI>();
+		Assert.Equal(new[] { "gold_small 10", "gold_america 150" }, rows.Select(row => row.nameText.text + " " + row.buyButton.priceText.text));
 		capacity.levelUpCapacityButton.onClick.Invoke();
 		Assert.True(GUI3DManager.Instance.IsActive(BuyExpansionScreen.GUI_NAME));
 		Player.ActiveBoosts.Boosts.Add(new ActiveBoostData { BoostType = ActiveBoostsData.XP, ExpirationTime = GameServer.Instance.GetServerTimeNow() + 21600 });

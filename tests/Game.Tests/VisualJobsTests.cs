@@ -233,6 +233,9 @@ public class VisualJobsTests : GameTest
 		var tooltip = Scene<ButtonTooltip>(b =>
 		{
 			b.gameObject.AddComponent<Button>();
+			b.gameObject.AddComponent<RectTransform>().localPosition = new Vector3(300, -200, 0);
+			b.tooltipPosition = TooltipPosition.Bottom;
+			b.offset = new Vector2(0, -20);
 			b.textXML = "GameSettings";
 			b.textId = "GIFT_CODE_NOT_FOUND";
 			b.titleXML = "ConfirmationPopup";
@@ -242,6 +245,8 @@ public class VisualJobsTests : GameTest
 		var popup = (TooltipScreen)GUI3DPopupManager.Instance.CurrentPopup;
 		Assert.Equal("This gift code does not exist.", popup.messageText.text);
 		Assert.Equal("Do you want to close the game?", popup.titleText.text);
+		Assert.Equal(new Vector3(300, -270, 0), popup.transform.position);
+		Assert.False(popup.OkButton.gameObject.activeSelf || popup.YesButton.gameObject.activeSelf || popup.NoButton.gameObject.activeSelf);
 
 		var buy = Scene<BuyButtonUI>(b =>
 		{
