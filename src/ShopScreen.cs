@@ -18,6 +18,14 @@ public class ShopScreen : GUI3DPopup
 	}
 
 	/// <summary>
+	/// Opened by name alone (the Team screen's shop button), the shop shows its first tab.
+	/// </summary>
+	protected override void OnPopupInit(GUI3DPopupParameters parameters)
+	{
+		ShowTab(ShopScreenTabIndex.Gems);
+	}
+
+	/// <summary>
 	/// Lists the master list's entries shown in the shop whose tab is tab.
 	/// </summary>
 	private void ShowTab(ShopScreenTabIndex tab)

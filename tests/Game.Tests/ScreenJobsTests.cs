@@ -162,7 +162,8 @@ public class ScreenJobsTests : GameTest
 		int now = GameServer.Instance.GetServerTimeNow();
 		GameData.Instance.ActivePackOffersData.Add(new PackOfferData { ShopEntryId = "gems_small", StartTime = now - 10, EndTime = now + 60 });
 		GameData.Instance.ActivePackOffersData.Add(new PackOfferData { ShopEntryId = "gold_small", StartTime = now + 60, EndTime = now + 120 });
-		Popups("Shop", "ConfirmationPopup");
+		Popups("ConfirmationPopup");
+		SceneBuilder.Build<ShopScreen>("Shop");
 		OpenTeam();
 		Frames();
 		Assert.Equal(new[] { "knight", "archer", "mage" }, Heroes);
@@ -187,7 +188,7 @@ public class ScreenJobsTests : GameTest
 		team.cheatsButton.onClick.Invoke();
 		team.shopButton.onClick.Invoke();
 		Assert.Equal("Team", State);
-		Assert.Equal("Shop", Current.name);
+		Assert.Equal("gems_small", Assert.Single(((ShopScreen)Current).scrollList.GetComponentsInChildren<ShopEntryGUI>()).dataItem.Id);
 		Frames();
 		Assert.False(team.heroList.gameObject.activeSelf);
 		Current.Close(PopupResult.Cancel);
@@ -318,7 +319,7 @@ public class ScreenJobsTests : GameTest
 		Assert.Empty(shop.scrollList.GetComponentsInChildren<ShopEntryGUI>());
 		ShopScreen.Show(ShopScreenTabIndex.Gold, null, false);
 		var rows = ((ShopScreen)Current).scrollList.GetComponentsInChildren<ShopEntryGUI>();
-		Assert.Equal(new[] { "gold_small 10", "gold_america 150" }, rows.Select(row => row.nameText.text + " " + row.buyButton.priceText.text));
+		Assert.Equal(new[] { "Pile of gold 10", "Pile of gold 150" }, rows.Select(row => row.nameText.text + " " + row.buyButton.priceText.text));
 		capacity.levelUpCapacityButton.onClick.Invoke();
 		Assert.True(GUI3DManager.Instance.IsActive(BuyExpansionScreen.GUI_NAME));
 		Player.ActiveBoosts.Boosts.Add(new ActiveBoostData { BoostType = ActiveBoostsData.XP, ExpirationTime = GameServer.Instance.GetServerTimeNow() + 21600 });
