@@ -8,4 +8,11 @@ public class GenericPrizeDataScreen : GUI3DPopup
 	{
 		GUI3DPopupManager.Instance.ShowPopup("GenericPrizeDataScreen", (popup, result) => parameters.onCloseCallback(), parameters);
 	}
+
+	protected override void OnPopupInit(GUI3DPopupParameters parameters)
+	{
+		PrizeData prize = ((GenericDataScreenParameters)parameters).prize;
+		string type = string.IsNullOrEmpty(prize.PrizeId) ? prize.PrizeType.ToString() : prize.PrizeType + ": " + prize.PrizeId;
+		messageText.SetTags(type + " x" + prize.Amount);
+	}
 }

@@ -579,7 +579,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
     {
         if (GameData.Instance.DailyRewards != null)
         {
-            GUI3DPopupManager.Instance.ShowPopup("DailyRewards");
+            DailyRewards.Show();
             return true;
         }
         return false;

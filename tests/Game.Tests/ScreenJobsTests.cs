@@ -207,7 +207,7 @@ public class ScreenJobsTests : GameTest
 		Social.User.authenticated = true;
 		Player.IsFirstTimeOfferAvailable = true;
 		Player.PlayedStageIds.AddRange(new[] { "campaign1_normal_1", "campaign1_normal_2" });
-		GameData.Instance.DailyRewards = new List<ServerPrizeData>();
+		GameData.Instance.DailyRewards = new List<ServerPrizeData> { new ServerPrizeData { PrizeType = ServerPrizeType.Gold, PrizeAmount = 50 }, new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 5 } };
 		GameData.Instance.ActivePlayerNotifications.Add(new PlayerNotificationData { Id = "weekly", NotificationType = PlayerNotificationType.PvpWeeklyReward, ExpirationTime = int.MaxValue, Prizes = new List<ServerPrizeData> { new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 30 } } });
 		Popups("WaitingServer", "SpecialOfferPopup", "AppRater", "DailyRewards", "RewardsClaimed");
 		OpenTeam();
@@ -227,8 +227,7 @@ public class ScreenJobsTests : GameTest
 			{
 				if (popup.name == "DailyRewards")
 				{
-					// The game's daily rewards popup takes the day's reward.
-					GameData.Instance.DailyRewards = null;
+					Assert.Equal("Gold x50\nGems x5", popup.messageText.text);
 				}
 				popup.NoButton.onClick.Invoke();
 			}
@@ -429,7 +428,8 @@ public class ScreenJobsTests : GameTest
 		var vault = SceneBuilder.Build<VaultScreen>("Vault");
 		SceneBuilder.Build<VaultPrizeButton>("Prize", vault.prizeButtonsGrid.transform);
 		SceneBuilder.Build<RewardScreen>("RewardScreen");
-		Popups("GenericPrizeDataScreen", "GetCurrencyPopup");
+		SceneBuilder.Build<GenericPrizeDataScreen>();
+		Popups("GetCurrencyPopup");
 		Func<string[]> prizes = () => vault.prizeButtonsGrid.GetComponentsInChildren<VaultPrizeButton>().Select(b => b.prizeDescription.text).ToArray();
 		GUI3DManager.Instance.ExecuteTransition("govault");
 		Assert.Equal(new[] { "Gold\nx500", "Gems\nx25", "Resource: changeNameToken" }, prizes());
@@ -447,6 +447,7 @@ public class ScreenJobsTests : GameTest
 		Assert.True(vault.rollCostContainer.activeSelf);
 		Assert.Equal(new[] { "Resource: changeNameToken" }, prizes());
 		Assert.True(GUI3DManager.Instance.IsActive("RewardScreen"));
+		Assert.Equal("Resource: changeNameToken x1", Current.messageText.text);
 		Current.OkButton.onClick.Invoke();
 		Assert.False(GUI3DManager.Instance.IsActive("RewardScreen"));
 		vault.rollButton.onClick.Invoke();
@@ -468,7 +469,9 @@ public class ScreenJobsTests : GameTest
 	{
 		StartServer();
 		SceneBuilder.Build<RewardScreen>("RewardScreen");
-		Popups("GenericRuneDataScreen", "GenericHeroDataScreen", "GenericPrizeDataScreen");
+		SceneBuilder.Build<GenericRuneDataScreen>();
+		SceneBuilder.Build<GenericHeroDataScreen>();
+		SceneBuilder.Build<GenericPrizeDataScreen>();
 		int done = 0;
 		ShowPrizesManager.Instance.ShowPrizes(new List<PrizeData>
 		{
@@ -481,10 +484,14 @@ public class ScreenJobsTests : GameTest
 		{
 			Assert.True(GUI3DManager.Instance.IsActive("RewardScreen"));
 			Assert.Equal(0, done);
-			shown.Add(Current.name);
+			shown.Add(Current.name + ": " + Current.messageText.text);
+			if (Current is GenericHeroDataScreen heroScreen)
+			{
+				Assert.Equal(heroScreen.messageText.text, heroScreen.heroGUI.Hero.AvatarId);
+			}
 			Current.OkButton.onClick.Invoke();
 		}
-		Assert.Equal(new[] { "GenericRuneDataScreen", "GenericRuneDataScreen", "GenericHeroDataScreen", "GenericHeroDataScreen", "GenericPrizeDataScreen" }, shown);
+		Assert.Equal(new[] { "GenericRuneDataScreen: Rune x1", "GenericRuneDataScreen: Rune x1", "GenericHeroDataScreen: mage", "GenericHeroDataScreen: knight", "GenericPrizeDataScreen: Gold x100" }, shown);
 		Assert.Equal(1, done);
 		Assert.False(ShowPrizesManager.Instance.IsShowPrizesInProgress);
 		Assert.False(GUI3DManager.Instance.IsActive("RewardScreen"));
