@@ -579,7 +579,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
     {
         if (GameData.Instance.DailyRewards != null)
         {
-            DailyRewards.Show();
+            GUI3DPopupManager.Instance.ShowPopup("DailyRewards");
             return true;
         }
         return false;

@@ -210,7 +210,8 @@ public class ScreenJobsTests : GameTest
 		Player.PlayedStageIds.AddRange(new[] { "campaign1_normal_1", "campaign1_normal_2" });
 		GameData.Instance.DailyRewards = new List<ServerPrizeData> { new ServerPrizeData { PrizeType = ServerPrizeType.Gold, PrizeAmount = 50 }, new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 5 } };
 		GameData.Instance.ActivePlayerNotifications.Add(new PlayerNotificationData { Id = "weekly", NotificationType = PlayerNotificationType.PvpWeeklyReward, ExpirationTime = int.MaxValue, Prizes = new List<ServerPrizeData> { new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 30 } } });
-		Popups("WaitingServer", "SpecialOfferPopup", "AppRater", "DailyRewards", "RewardsClaimed");
+		Popups("WaitingServer", "SpecialOfferPopup", "AppRater", "RewardsClaimed");
+		SceneBuilder.Build<DailyRewardsPopup>("DailyRewards");
 		OpenTeam();
 		Assert.Equal(new[] { "FirstTimeOffer" }, Offers);
 		GUI3DManager.Instance.ExecuteTransition("GoFriends");
