@@ -11,6 +11,7 @@ public class MissionEntry : MasterListEntry
 	public string Description;
 	public int Goal;
 	public ServerPrizeType PrizeType;
+	public string PrizeId;
 	public int PrizeAmount;
 	/// <summary>
 	/// The mission that must be claimed before this one unlocks; empty for none.
@@ -24,6 +25,7 @@ public class MissionEntry : MasterListEntry
 		Description = MiniJSONUtils.GetString(ht, "Description");
 		Goal = MiniJSONUtils.GetInt32(ht, "Goal");
 		PrizeType = (ServerPrizeType)Enum.Parse(typeof(ServerPrizeType), MiniJSONUtils.GetString(ht, "PrizeType"));
+		PrizeId = MiniJSONUtils.GetString(ht, "PrizeId");
 		PrizeAmount = MiniJSONUtils.GetInt32(ht, "PrizeAmount");
 		RequiredMissionId = MiniJSONUtils.GetString(ht, "RequiredMissionId", string.Empty);
 	}

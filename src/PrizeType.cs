@@ -1,8 +1,20 @@
+/// <summary>
+/// The prize types of ServerPrizeType, by the same names.
+/// </summary>
 public enum PrizeType
 {
 	Gold,
 	Gems,
 	Resource,
 	Hero,
-	Rune
+	Rune,
+	XP,
+	Boost,
+	Energy,
+	MultiplayerEnergy,
+	Scroll,
+	PvpCurrency,
+	LuckyStone,
+	RefillEnergy,
+	RefillMultiplayerEnergy
 }

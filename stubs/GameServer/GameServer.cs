@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using UnityEngine;
@@ -280,15 +281,15 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 				return;
 			}
 			playerMission.Claimed = true;
-			ServerPrizeData prize = new ServerPrizeData { PrizeType = mission.PrizeType, PrizeAmount = mission.PrizeAmount };
+			ServerPrizeData prize = new ServerPrizeData { PrizeType = mission.PrizeType, PrizeId = mission.PrizeId, PrizeAmount = mission.PrizeAmount };
 			Grant(prize);
 			onComplete(true, new PrizeResult[] { new PrizeResult { ServerPrize = prize } });
 		});
 	}
 
 	/// <summary>
-	/// Uses the free roll when there is one, else spends the roll price; one of the vault's prizes,
-	/// each as likely, is granted.
+	/// Draws one of the vault's prizes, each as likely, and grants it; the roll uses the free roll when
+	/// there is one, else spends the roll price, and only when the prize is granted.
 	/// </summary>
 	public void RollVault(Action<bool, VaultPrizeResult> onComplete)
 	{
@@ -296,7 +297,12 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 		{
 			List<VaultPrizeData> prizes = GameData.Instance.VaultPrizes;
 			bool free = Player.VaultFreeRollAvailable;
-			if (prizes == null || prizes.Count == 0 || (!free && !Player.ValidatePrice(GameData.Instance.VaultRollCost)))
+			PrizeData won = null;
+			if (prizes != null && prizes.Count > 0 && (free || Player.ValidatePrice(GameData.Instance.VaultRollCost)))
+			{
+				won = Grant(prizes[UnityEngine.Random.Range(0, prizes.Count)].ServerPrize);
+			}
+			if (won == null)
 			{
 				onComplete(false, null);
 				return;
@@ -309,37 +315,84 @@ public class GameServer : MonoBehaviorSingleton<GameServer>
 			{
 				Spend(GameData.Instance.VaultRollCost);
 			}
-			VaultPrizeData won = prizes[UnityEngine.Random.Range(0, prizes.Count)];
-			onComplete(true, new VaultPrizeResult { Prize = Grant(won.ServerPrize) });
+			onComplete(true, new VaultPrizeResult { Prize = won });
 		});
 	}
 
 	/// <summary>
-	/// Gives the player gold, gems or a resource (by PrizeId). The stand-in grants no other prize type:
-	/// it logs it and answers null.
+	/// Gives the player the prize and answers what was given. Gold, gems, XP and honor points (the pvp
+	/// currency) add up; resources, scrolls and lucky stones are counted in the inventory by PrizeId; a
+	/// boost of type PrizeId lasts PrizeAmount seconds; energy adds to what has refilled, a refill tops it
+	/// up to its maximum; a hero prize adds PrizeAmount new heroes of its hero prize entry's avatar to the
+	/// squad; a rune prize answers PrizeAmount runes. A hero prize with no hero prize entry grants nothing:
+	/// null.
 	/// </summary>
 	private PrizeData Grant(ServerPrizeData prize)
 	{
-		PrizeData result = new PrizeData { PrizeId = prize.PrizeId, Amount = prize.PrizeAmount };
+		PrizeData result = new PrizeData { PrizeType = Enum.Parse<PrizeType>(prize.PrizeType.ToString()), PrizeId = prize.PrizeId, Amount = prize.PrizeAmount };
 		switch (prize.PrizeType)
 		{
 		case ServerPrizeType.Gold:
-			result.PrizeType = PrizeType.Gold;
 			Player.Inventory.AddResources(InventoryData.GOLD, prize.PrizeAmount);
 			break;
 		case ServerPrizeType.Gems:
-			result.PrizeType = PrizeType.Gems;
 			Player.Inventory.AddResources(InventoryData.GEMS, prize.PrizeAmount);
 			break;
-		case ServerPrizeType.Resource:
-			result.PrizeType = PrizeType.Resource;
-			Player.Inventory.AddResources(prize.PrizeId, prize.PrizeAmount);
+		case ServerPrizeType.XP:
+			Player.XP += prize.PrizeAmount;
+			break;
+		case ServerPrizeType.PvpCurrency:
+			Player.HonorPoints += prize.PrizeAmount;
+			break;
+		case ServerPrizeType.Boost:
+			Player.ActiveBoosts.Boosts.Add(new ActiveBoostData { BoostType = prize.PrizeId, ExpirationTime = GetServerTimeNow() + prize.PrizeAmount });
+			break;
+		case ServerPrizeType.Energy:
+			AddEnergy(Player.SinglePlayerEnergy, prize.PrizeAmount);
+			break;
+		case ServerPrizeType.MultiplayerEnergy:
+			AddEnergy(Player.MultiplayerEnergy, prize.PrizeAmount);
+			break;
+		case ServerPrizeType.RefillEnergy:
+			AddEnergy(Player.SinglePlayerEnergy, Math.Max(0, Player.GetMaxEnergy() - Player.GetSinglePlayerEnergy(GetServerTimeNow())));
+			break;
+		case ServerPrizeType.RefillMultiplayerEnergy:
+			AddEnergy(Player.MultiplayerEnergy, Math.Max(0, Player.GetMaxMultiplayerEnergy() - Player.GetMultiplayerEnergy(GetServerTimeNow())));
+			break;
+		case ServerPrizeType.Hero:
+			ServerHeroPrizeEntry heroPrizeEntry = prize.GetServerHeroPrizeEntry();
+			if (heroPrizeEntry == null)
+			{
+				Debug.LogWarning("No hero prize entry " + prize.PrizeId);
+				return null;
+			}
+			result.HeroPrizes = new HeroPrizeData[prize.PrizeAmount];
+			for (int i = 0; i < prize.PrizeAmount; i++)
+			{
+				HeroData hero = new HeroData(Player.SquadData.Heroes.Aggregate(0, (id, x) => Math.Max(id, x.Id)) + 1);
+				hero.SetAvatarId(heroPrizeEntry.AvatarId);
+				Player.SquadData.Heroes.Add(hero);
+				result.HeroPrizes[i] = new HeroPrizeData { AvatarId = hero.AvatarId };
+			}
+			break;
+		case ServerPrizeType.Rune:
+			result.RunePrizes = Enumerable.Range(0, prize.PrizeAmount).Select(x => new RuneData()).ToArray();
 			break;
 		default:
-			Debug.LogWarning("The server stand-in does not grant " + prize.PrizeType + " prizes");
-			return null;
+			Player.Inventory.AddResources(prize.PrizeId, prize.PrizeAmount);
+			break;
 		}
 		return result;
+	}
+
+	/// <summary>
+	/// Adds to what the energy holds now and counts its refill from now.
+	/// </summary>
+	private void AddEnergy(EnergyData energy, int amount)
+	{
+		int now = GetServerTimeNow();
+		energy.Amount = energy.GetAmount(now) + amount;
+		energy.Time = now;
 	}
 
 	private void Spend(PriceData price)

@@ -28,9 +28,9 @@ namespace UnityEngine
 		private static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
 
 		/// <summary>
-		/// TextAsset from a text file; Texture2D, Texture or Sprite from an image file, or a blank placeholder named after
-		/// the path when there is none; GameObject: a template named after the path when a <path>.prefab file exists
-		/// (null otherwise). The same object comes back for the same path until FrameDriver.Reset.
+		/// TextAsset from a text file; Texture2D, Texture or Sprite from an image file; GameObject: a template named after
+		/// the path when a <path>.prefab file exists. Null when there is no such file, as in the engine. The same object
+		/// comes back for the same path until FrameDriver.Reset.
 		/// </summary>
 		public static T Load<T>(string path) where T : Object
 		{
@@ -60,13 +60,10 @@ namespace UnityEngine
 				return new TextAsset(File.ReadAllBytes(text)) { name = name };
 			}
 			string image = Find(path, imageExtensions);
-			if (type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Sprite) || (image != null && type == typeof(Object)))
+			if (image != null && (type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Sprite) || type == typeof(Object)))
 			{
 				var texture = new Texture2D(4, 4) { name = name };
-				if (image != null)
-				{
-					texture.LoadImage(File.ReadAllBytes(image));
-				}
+				texture.LoadImage(File.ReadAllBytes(image));
 				return type == typeof(Sprite) ? Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f)) : texture;
 			}
 			if (type == typeof(GameObject) && Find(path, new[] { ".prefab" }) != null)

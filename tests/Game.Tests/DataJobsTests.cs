@@ -10,11 +10,6 @@ using Xunit;
 
 public class DataJobsTests : GameTest
 {
-	private static Sprite Art(string name)
-	{
-		return Resources.Load<Sprite>(name);
-	}
-
 	private static DungeonStagePrizeSetData PrizeSet(params ServerPrizeType[] types)
 	{
 		return new DungeonStagePrizeSetData { Prizes = types.Select(t => new DungeonStagePrizeData { Prize = new ServerPrizeData { PrizeType = t } }).ToList() };
@@ -47,11 +42,13 @@ public class DataJobsTests : GameTest
 
 		var eventIcon = Scene<EventShopIconGUI>();
 		eventIcon.Show(new EventData { EventShopIcon = "gems_small" });
-		Assert.Equal("gems_small", eventIcon.shopIcon.sprite.name);
 		Assert.False(eventIcon.shopIconURL.gameObject.activeSelf);
+		eventIcon.Show(new EventData { EventShopIcon = "gems_smal" });
+		Assert.Equal("gems_small", eventIcon.shopIcon.sprite.name);
 		var eventBackground = Scene<EventShopBackgroundGUI>();
+		eventBackground.Show(new EventData { EventShopBackground = "bundle" });
 		eventBackground.Show(new EventData { EventShopBackground = "event_bg" });
-		Assert.Equal("event_bg", eventBackground.background.sprite.name);
+		Assert.Equal("bundle", eventBackground.background.sprite.name);
 	}
 
 	[Fact]
@@ -69,7 +66,7 @@ public class DataJobsTests : GameTest
 		var skills = Scene<SkillIconFactory>(f => f.skillBackgrounds = new[] { new SkillIconFactory.SkillBackground { factionName = "Forest", sprite = Art("forest") } });
 		Assert.Equal("forest", skills.GetBackgroundForSkillByFaction("Forest").name);
 		Assert.Null(skills.GetBackgroundForSkillByFaction("forest"));
-		Assert.Equal("dungeon_fire", SpecialDungeonsIconFactory.Instance.GetIcon("dungeon_fire").name);
+		Assert.Null(SpecialDungeonsIconFactory.Instance.GetIcon("dungeon_fire"));
 
 		var eventIcon = Scene<EventShopIconGUI>();
 		eventIcon.Show(new EventData { EventShopIcon = "HTTP://127.0.0.1:9/icon.png" });

@@ -81,6 +81,12 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	/// <summary>A blank sprite named name, as the scene's reference to an art asset.</summary>
+	protected static Sprite Art(string name)
+	{
+		return Sprite.Create(new Texture2D(1, 1) { name = name }, new Rect(0f, 0f, 1f, 1f), Vector2.zero);
+	}
+
 	/// <summary>The name of the one child of layout that is shown.</summary>
 	protected static string ShownChild(Component layout)
 	{

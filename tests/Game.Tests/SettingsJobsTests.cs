@@ -25,7 +25,7 @@ public class SettingsJobsTests : GameTest
 		{
 			s.icons = Enumerable.Range(0, 3).Select(i => Scene<Image>(parent: s.iconsContainer)).ToArray();
 			s.lines = Enumerable.Range(0, 4).Select(i => Scene<Image>(parent: s.iconsContainer)).ToArray();
-			s.codeSprites = Enumerable.Range(0, 10).Select(i => Resources.Load<Sprite>("digit" + i)).ToArray();
+			s.codeSprites = Enumerable.Range(0, 10).Select(i => Art("digit" + i)).ToArray();
 		}, parent);
 	}
 

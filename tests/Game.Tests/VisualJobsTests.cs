@@ -354,7 +354,7 @@ public class VisualJobsTests : GameTest
 		Assert.Equal(1, called);
 		Assert.Equal(PopupResult.Ok, result);
 		Assert.False(gear.gameObject.activeSelf);
-		var sprites = new List<Sprite> { Resources.Load<Sprite>("Heroes/archer"), Resources.Load<Sprite>("Heroes/mage") };
+		var sprites = new List<Sprite> { Art("archer"), Art("mage") };
 		ViewSpritesPopup.Show(sprites, null);
 		Assert.Same(viewer, GUI3DPopupManager.Instance.CurrentPopup);
 		Assert.Equal(sprites, viewer.scrollList.content.GetComponentsInChildren<ViewSpriteItem>().Select(item => item.img.sprite));
