@@ -358,7 +358,7 @@ public class VisualJobsTests : GameTest
 		Assert.Equal(1, called);
 		Assert.Equal(PopupResult.Ok, result);
 		Assert.Null(GUI3DPopupManager.Instance.CurrentPopup);
-		var sprites = new List<Sprite> { Resources.Load<Sprite>("Heroes/archer"), Resources.Load<Sprite>("Heroes/mage") };
+		var sprites = new List<Sprite> { Art("archer"), Art("mage") };
 		ViewSpritesPopup.Show(sprites, null);
 		var viewer = (ViewSpritesPopup)GUI3DPopupManager.Instance.CurrentPopup;
 		Assert.Equal(sprites, viewer.scrollList.content.GetComponentsInChildren<ViewSpriteItem>().Select(item => item.img.sprite));
