@@ -1,7 +1,12 @@
+public class ShopScreenParameters : GUI3DPopupParameters
+{
+	public ShopScreenTabIndex tab;
+}
+
 /// <summary>
 /// The shop, the popup "Shop".
 /// </summary>
-public class ShopScreen : GUI3DPopup
+public class ShopScreen : GUI3DPopupWithParameters<ShopScreenParameters>
 {
 	private const string GUI_NAME = "Shop";
 
@@ -14,24 +19,17 @@ public class ShopScreen : GUI3DPopup
 	/// </summary>
 	public static void Show(ShopScreenTabIndex tab, OnPopupCloseHandler onClose, bool animated)
 	{
-		((ShopScreen)GUI3DPopupManager.Instance.ShowPopup(GUI_NAME, onClose)).ShowTab(tab);
+		GUI3DPopupManager.Instance.ShowPopup(GUI_NAME, onClose, new ShopScreenParameters { tab = tab });
 	}
 
 	/// <summary>
-	/// Opened by name alone (the Team screen's shop button), the shop shows its first tab.
+	/// Lists the master list's entries shown in the shop whose tab is the one asked for; opened by name
+	/// alone (the Team screen's shop button), the shop shows its first tab.
 	/// </summary>
-	protected override void OnPopupInit(GUI3DPopupParameters parameters)
+	protected override void OnGui3DInit(ShopScreenParameters parameters)
 	{
-		ShowTab(ShopScreenTabIndex.Gems);
-	}
-
-	/// <summary>
-	/// Lists the master list's entries shown in the shop whose tab is tab.
-	/// </summary>
-	private void ShowTab(ShopScreenTabIndex tab)
-	{
-		Tab = tab;
-		scrollList.Init(MasterList<ShopMasterList, ShopEntry>.Instance.Entries.FindAll(entry => entry.ShowInShop && entry.GetShopScreenTabIndex() == tab), null);
+		Tab = parameters != null ? parameters.tab : ShopScreenTabIndex.Gems;
+		scrollList.Init(MasterList<ShopMasterList, ShopEntry>.Instance.Entries.FindAll(entry => entry.ShowInShop && entry.GetShopScreenTabIndex() == Tab), null);
 	}
 
 	public static bool IsVisible()
