@@ -87,7 +87,8 @@ public class AvatarBuffElement : MonoBehaviour, PoolableObject<AvatarBuffElement
 			if (!psPlaying && this.timer.NormalizedTime >= 1 && !ending)
 			{
 				meshRenderer.enabled = true;
-				this.ps.Play();
+				if (this.ps != null)
+					this.ps.Play();
 				psPlaying = true;
 			}
 		  

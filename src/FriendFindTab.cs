@@ -110,10 +110,11 @@ public class FriendFindTab : FriendTab
 			{
 				findFriendsResult.Value.RemoveAll(x => x.playerId == request.playerId);
 			}
-			if (gameObject.activeInHierarchy)
-			{
-				friendScrollList.Init(findFriendsResult, OnFriendClick);	
-			}
+		}
+		// The list hidden for the call is shown again, also when the request failed.
+		if (gameObject.activeInHierarchy)
+		{
+			friendScrollList.Init(findFriendsResult, OnFriendClick);	
 		}
 	}
 }

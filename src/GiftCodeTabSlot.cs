@@ -63,6 +63,7 @@ public class GiftCodeTabSlot : MonoBehaviour, IBeginDragHandler, IDragHandler, I
    public void Init()
    {
        iconsContainer.localPosition = Vector3.zero;
+       smoothToPosition = 0;
        smoothVelocity = Vector3.zero;
 
        this.UpdateIcons();

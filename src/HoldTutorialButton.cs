@@ -85,14 +85,15 @@ public class HoldTutorialButton : TutorialButton
 
     private void StartHolding()
     {
-        // While the tutorial is active no hold is tracked and holdTimer keeps its old value.
+        // While the tutorial is active no hold is tracked, so a tap after an earlier full hold
+        // still clicks.
+        holdTimer = 0;
         if (MonoBehaviorSingleton<TutorialManager>.Instance.IsActive)
         {
             return;
         }
 
         holding = true;
-        holdTimer = 0;
     }
 
     private void StopHolding()

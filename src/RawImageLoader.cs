@@ -94,6 +94,10 @@ public class RawImageLoader : MonoBehaviour {
 	public void LoadFromUrl(string url) {
 		requestTime = 0;
 		processing.SetActive(true);
+		if (imageRequest != null) {
+			imageRequest.Dispose();
+			imageRequest = null;
+		}
 		// Cache hits apply the image at once, so no request is started and the processing object
 		// is hidden in UpdateImage.
 		if (cache.ContainsKey(url)) {
@@ -139,6 +143,7 @@ public class RawImageLoader : MonoBehaviour {
 				// On failure the processing object stays visible.
 				Debug.LogError("Image download from " + imageRequest.url + " failed with error: " + imageRequest.error);
 			}
+			imageRequest.Dispose();
 			imageRequest = null;
 		}
 	}

@@ -39,7 +39,7 @@ public class SocialChecker : MonoBehaviorSingleton<SocialChecker> {
 			return socialEnabled;
 		} set {	
 			// Writes and saves only on an actual change.
-			if (socialEnabled != value) {
+			if (SocialEnabled != value) {
 				socialEnabled = value;
 				socialEnabledLoaded = true;
 				

@@ -306,9 +306,8 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
     {
         if (CanShowPendingPopup())
         {
-            // Always returns false, even when it starts a restore, so the next candidates are
-            // still tried this frame; the restoringPurchases flag is what keeps it from starting
-            // twice.
+            // Returns true only in the frame it starts a restore; the restoringPurchases flag
+            // keeps it from starting twice.
             if (TryToShowRestoringPurchases()) return;
             if (TrySyncAccount()) return;
             if (TryShowFirstTimeOffer()) return;
@@ -451,6 +450,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
                 restoringPurchases = true;
                 waitingServerPopup = GUI3DPopupManager.Instance.ShowPopup("WaitingServer");
                 MonoBehaviorSingleton<IAPManager>.Instance.ProcessPendingPurchases(OnRestorePurchasesComplete);
+                return true;
             }
         }
         return false;

@@ -43,8 +43,11 @@ public class ICloudManager : MonoBehaviorSingleton<ICloudManager> {
 			// Polled each frame and cast from the binding's integer.
 			iCloudIdLoadingState = (iCloudIdLoadingState) iCloudIdBinding.GetLoadingState();
 			
-			if (iCloudIdLoadingState == iCloudIdLoadingState.Finished) {
-				iCloudDriveRecordName = iCloudIdBinding.GetICloudDriveRecordName();
+			// Any state but Loading ends the load; only Finished has a record name to read.
+			if (iCloudIdLoadingState != iCloudIdLoadingState.Loading) {
+				if (iCloudIdLoadingState == iCloudIdLoadingState.Finished) {
+					iCloudDriveRecordName = iCloudIdBinding.GetICloudDriveRecordName();
+				}
 
                 Debug.Log("iCloudDriveRecordName is: " + iCloudDriveRecordName);
                 // An empty name or the literal "NULL" leaves authenticated false, and the callback
@@ -55,6 +58,7 @@ public class ICloudManager : MonoBehaviorSingleton<ICloudManager> {
 
 				authenticationCallback(authenticated);
 				authenticationCallback = null;
+				iCloudIdLoadingState = iCloudIdLoadingState.None;
 			}
 		}
 	}

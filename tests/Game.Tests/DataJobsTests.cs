@@ -367,6 +367,18 @@ public class DataJobsTests : GameTest
 		fromFile.LoadFromUrl(gone);
 		Assert.Equal(3, fromFile.GetComponent<RawImage>().texture.width);
 		Assert.False(fromFile.processing.activeSelf);
+
+		// A download still under way when a cached image is asked for does not replace it
+		png[19] = 5;
+		File.WriteAllBytes(Path.Combine(folder, "wide.png"), png);
+		string wide = new Uri(Path.Combine(folder, "wide.png")).AbsoluteUri;
+		var switched = Scene<RawImageLoader>();
+		switched.LoadFromUrl(wide);
+		switched.LoadFromUrl(url);
+		var later = Scene<RawImageLoader>();
+		later.LoadFromUrl(wide);
+		Until(() => later.GetComponent<RawImage>().texture != null);
+		Assert.Same(image.texture, switched.GetComponent<RawImage>().texture);
 	}
 
 	[Fact]

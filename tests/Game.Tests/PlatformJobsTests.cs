@@ -99,6 +99,12 @@ public class PlatformJobsTests : GameTest
 		Assert.False(result);
 		Assert.False(ICloudManager.Instance.Authenticated);
 		Assert.Equal(string.Empty, PlatformLoginData.Instance.GetAccountAliasId());
+
+		// Signing in again after the account is set up
+		iCloudIdBinding.RecordName = "_rec42";
+		ICloudManager.Instance.Authenticate(ok => result = ok);
+		Frames();
+		Assert.True(result);
 	}
 
 	[Fact]

@@ -212,6 +212,7 @@ public class ScreenJobsTests : GameTest
 		Device(RuntimePlatform.IPhonePlayer);
 		Social.User.authenticated = true;
 		Player.IsFirstTimeOfferAvailable = true;
+		IAPManager.Instance.AddPendingPurchase(new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 500 });
 		Player.PlayedStageIds.AddRange(new[] { "campaign1_normal_1", "campaign1_normal_2" });
 		GameData.Instance.DailyRewards = new List<ServerPrizeData> { new ServerPrizeData { PrizeType = ServerPrizeType.Gold, PrizeAmount = 50 }, new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 5 } };
 		GameData.Instance.ActivePlayerNotifications.Add(new PlayerNotificationData { Id = "weekly", NotificationType = PlayerNotificationType.PvpWeeklyReward, ExpirationTime = int.MaxValue, Prizes = new List<ServerPrizeData> { new ServerPrizeData { PrizeType = ServerPrizeType.Gems, PrizeAmount = 30 } } });

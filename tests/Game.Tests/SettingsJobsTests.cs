@@ -412,6 +412,11 @@ public class SettingsJobsTests : GameTest
 		var message = Find("MessagePopup");
 		Assert.True(message.gameObject.activeSelf);
 		Assert.Equal("You have already claimed this gift code.", message.messageText.text);
+
+		// A wheel reset after scrolling stays at zero
+		slot.Init();
+		Frames(60);
+		Assert.Equal(0, slot.Code);
 	}
 
 	[Theory]

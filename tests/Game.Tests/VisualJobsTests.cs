@@ -101,10 +101,13 @@ public class VisualJobsTests : GameTest
 		var prefab = SceneBuilder.Build<AvatarBuffElement>("AttackBuff");
 		prefab.type = AttributeModifierClassification.Attack;
 		prefab.startEndFX.duration = 1f;
-		var factory = Scene<AvatarBuffFactory>(f => f.prefabs = new[] { prefab });
+		var plain = SceneBuilder.Build<AvatarBuffElement>("DefenseBuff");
+		plain.type = AttributeModifierClassification.Defense;
+		plain.ps = plain.startEndFX = null;
+		var factory = Scene<AvatarBuffFactory>(f => f.prefabs = new[] { prefab, plain });
 		Assert.Null(factory.GetBuff(AttributeModifierClassification.Speed));
 		var buff = factory.GetBuff(AttributeModifierClassification.Attack);
-		Assert.Equal(5, factory.transform.childCount);
+		Assert.Equal(10, factory.transform.childCount);
 		buff.StartBuff(true);
 		Assert.True(buff.startEndFX.isPlaying);
 		Frames(8, 0.05f);
@@ -122,6 +125,13 @@ public class VisualJobsTests : GameTest
 		Frames(8, 0.05f);
 		Assert.False(buff.gameObject.activeSelf);
 		Assert.Same(buff, factory.GetBuff(AttributeModifierClassification.Attack));
+
+		// A marker without looping particles grows in and shows all the same
+		var noLoop = factory.GetBuff(AttributeModifierClassification.Defense);
+		noLoop.StartBuff(true);
+		Frames(2);
+		Assert.True(noLoop.meshRenderer.enabled);
+		Assert.Equal(1.01f, noLoop.transform.localScale.x, 3);
 	}
 
 	[Fact]
@@ -320,6 +330,13 @@ public class VisualJobsTests : GameTest
 		Frames(20);
 		hold.OnPointerClick(pointer);
 		Assert.Equal((1, 1, 1), (held, downs, clicks));
+
+		// A tap in the tutorial after a full hold clicks
+		hold.executeOnClickAfterHolding = false;
+		TutorialManager.Instance.ExecuteTutorial(new TutorialStepEntry(), null);
+		hold.OnPointerDown(pointer);
+		hold.OnPointerClick(pointer);
+		Assert.Equal(2, clicks);
 	}
 
 	[Fact]
