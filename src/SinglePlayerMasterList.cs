@@ -32,12 +32,12 @@ public class SinglePlayerMasterList : MasterList<SinglePlayerMasterList, SingleP
       {
         // Every campaign gets one list per difficulty, so a lookup by difficulty on a known
         // campaign never hits a null slot.
-        List<SinglePlayerEntry>[] list = new List<SinglePlayerEntry>[SinglePlayerDifficultyUtils.NumDifficulties];
+        List<SinglePlayerEntry>[] listsByDifficulty = new List<SinglePlayerEntry>[SinglePlayerDifficultyUtils.NumDifficulties];
         for (int index = 0; index < SinglePlayerDifficultyUtils.NumDifficulties; ++index)
         {
-          list[index] = new List<SinglePlayerEntry>();
+          listsByDifficulty[index] = new List<SinglePlayerEntry>();
         }
-        this.entriesByCampaignId.Add(entry.CampaignId, list);
+        this.entriesByCampaignId.Add(entry.CampaignId, listsByDifficulty);
       }
       // Entries keep their master-data order within each campaign and difficulty.
       this.entriesByCampaignId[entry.CampaignId][(int) entry.Difficulty].Add(entry);

@@ -16,18 +16,18 @@ public class SquadCapacityLevelMasterList : MasterList<SquadCapacityLevelMasterL
 
   protected override void OnInit()
   {
-    List<SquadCapacityLevelEntry> list = new List<SquadCapacityLevelEntry>(this.Entries);
+    List<SquadCapacityLevelEntry> entries = new List<SquadCapacityLevelEntry>(this.Entries);
     // Sorting by CapacityLevel lets GetEntryByLevel index directly; this assumes the levels run
     // 0..n-1 with no gaps or duplicates.
-    list.Sort((Comparison<SquadCapacityLevelEntry>) ((x, y) => x.CapacityLevel - y.CapacityLevel));
-    this.levels = list.ToArray();
+    entries.Sort((x, y) => x.CapacityLevel - y.CapacityLevel);
+    this.levels = entries.ToArray();
   }
 
   public SquadCapacityLevelEntry GetEntryByLevel(int capacityLevel)
   {
     if (capacityLevel < 0 || capacityLevel >= this.levels.Length)
     {
-      return (SquadCapacityLevelEntry) null;
+      return null;
     }
     return this.levels[capacityLevel];
   }
@@ -54,18 +54,18 @@ public class SquadCapacityLevelMasterList : MasterList<SquadCapacityLevelMasterL
   /// </summary>
   public int GetGemsCostToUpgradeToLevel(int fromLevel, int toLevel)
   {
-    int num = 0;
+    int gemsCost = 0;
     for (int capacityLevel = fromLevel; capacityLevel < toLevel; ++capacityLevel)
     {
       SquadCapacityLevelEntry entryByLevel = this.GetEntryByLevel(capacityLevel);
       if (entryByLevel == null)
       {
-        Debug.LogError((object) ("Invalid level in GetGemsCostToUpgradeToLevel " + capacityLevel));
+        Debug.LogError("Invalid level in GetGemsCostToUpgradeToLevel " + capacityLevel);
         // An out-of-range level stops the sum and returns only the part summed so far.
-        return num;
+        return gemsCost;
       }
-      num += entryByLevel.price.Gems;
+      gemsCost += entryByLevel.price.Gems;
     }
-    return num;
+    return gemsCost;
   }
 }

@@ -31,15 +31,15 @@ public class TutorialStepMasterList : MasterList<TutorialStepMasterList, Tutoria
   {
     if (!string.IsNullOrEmpty(id) && this.stepsById.ContainsKey(id))
     {
-      List<TutorialStepEntry> list = this.stepsById[id];
+      List<TutorialStepEntry> steps = this.stepsById[id];
       // The step is used as a position in the list, not matched against entry.Step. A negative
       // step would throw here.
-      if (step < list.Count)
+      if (step < steps.Count)
       {
-        return list[step];
+        return steps[step];
       }
     }
-    return (TutorialStepEntry) null;
+    return null;
   }
 
   public TutorialStepEntry[] GetStepsById(string tutorialId)
@@ -55,12 +55,12 @@ public class TutorialStepMasterList : MasterList<TutorialStepMasterList, Tutoria
   {
     if (!string.IsNullOrEmpty(id) && this.stepsById.ContainsKey(id))
     {
-      List<TutorialStepEntry> list = this.stepsById[id];
+      List<TutorialStepEntry> steps = this.stepsById[id];
       // Each stored list holds at least one entry, because lists are only created when an entry is
       // added.
-      return list[list.Count - 1];
+      return steps[steps.Count - 1];
     }
-    return (TutorialStepEntry) null;
+    return null;
   }
 
   protected override void OnInit()
@@ -73,11 +73,11 @@ public class TutorialStepMasterList : MasterList<TutorialStepMasterList, Tutoria
       // Missing or unknown scripts are only logged; the step is still indexed.
       if (string.IsNullOrEmpty(entry.ScriptId))
       {
-        Debug.LogError((object) string.Format("Tutorial Step '{0}' has no ScriptId", (object) entry.Id));
+        Debug.LogError(string.Format("Tutorial Step '{0}' has no ScriptId", entry.Id));
       }
       if (!string.IsNullOrEmpty(entry.ScriptId) && TutorialScriptMasterList.Instance.GetScriptById(entry.ScriptId) == null)
       {
-        Debug.LogError((object) string.Format("Tutorial Step '{0}': No ScriptId with id '{1}' found", (object) entry.Id, (object) entry.ScriptId));
+        Debug.LogError(string.Format("Tutorial Step '{0}': No ScriptId with id '{1}' found", entry.Id, entry.ScriptId));
       }
       if (!this.stepsById.ContainsKey(entry.TutorialId))
       {
@@ -93,26 +93,23 @@ public class TutorialStepMasterList : MasterList<TutorialStepMasterList, Tutoria
     }
     foreach (KeyValuePair<string, List<TutorialStepEntry>> keyValuePair in this.stepsById)
     {
-      // num is the running count of report steps within one tutorial. Each script checks its
-      // range, for example 0..2 and then 2..5 for steps that report 2 and 3.
-      int num = 0;
-      using (List<TutorialStepEntry>.Enumerator enumerator2 = keyValuePair.Value.GetEnumerator())
+      // reportedSteps is the running count of report steps within one tutorial. Each script checks
+      // its range, for example 0..2 and then 2..5 for steps that report 2 and 3.
+      int reportedSteps = 0;
+      foreach (TutorialStepEntry step in keyValuePair.Value)
       {
-        while (enumerator2.MoveNext())
+        // Steps without a valid script do not advance reportedSteps, so later ranges do not count
+        // them.
+        if (!string.IsNullOrEmpty(step.ScriptId))
         {
-          TutorialStepEntry current = enumerator2.Current;
-          // Steps without a valid script do not advance num, so later ranges do not count them.
-          if (!string.IsNullOrEmpty(current.ScriptId))
+          TutorialScript script = TutorialScriptMasterList.Instance.GetScriptById(step.ScriptId);
+          if (script != null)
           {
-            TutorialScript scriptById = TutorialScriptMasterList.Instance.GetScriptById(current.ScriptId);
-            if (scriptById != null)
-            {
-              // IndexOf compares by equality. An entry that appears twice in the list would give
-              // the position of its first copy.
-              bool lastStep = keyValuePair.Value.IndexOf(current) == keyValuePair.Value.Count - 1;
-              scriptById.ValidateReportTutorialSteps(num, num + current.ReportStepsCount, lastStep);
-              num += current.ReportStepsCount;
-            }
+            // IndexOf compares by equality. An entry that appears twice in the list would give
+            // the position of its first copy.
+            bool lastStep = keyValuePair.Value.IndexOf(step) == keyValuePair.Value.Count - 1;
+            script.ValidateReportTutorialSteps(reportedSteps, reportedSteps + step.ReportStepsCount, lastStep);
+            reportedSteps += step.ReportStepsCount;
           }
         }
       }
