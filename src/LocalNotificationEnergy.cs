@@ -25,8 +25,8 @@ public class LocalNotificationEnergy : LocalNotificatioBase
     }
     // Cached here because GetLocalNotification reads it, so WillSchedule must run first.
     this.playerDataInstance = GameData.Instance.PlayerData;
-    bool flag = (float) this.playerDataInstance.GetSecondsToFillSinglePlayerEnergy(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) / 60f > LocalNotificationEnergy.MINIMUM_MINUTES;
-    return this.playerDataInstance.IsTutorialFinished("TutorialStart") && this.playerDataInstance.GetSecondsToFillAllEnergies(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) > 2 && flag;
+    bool refillTakesLong = this.playerDataInstance.GetSecondsToFillSinglePlayerEnergy(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) / 60f > LocalNotificationEnergy.MINIMUM_MINUTES;
+    return this.playerDataInstance.IsTutorialFinished("TutorialStart") && this.playerDataInstance.GetSecondsToFillAllEnergies(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) > 2 && refillTakesLong;
   }
 
   public override LocalNotificationAbs GetLocalNotification()

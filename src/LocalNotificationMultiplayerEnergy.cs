@@ -25,8 +25,8 @@ public class LocalNotificationMultiplayerEnergy : LocalNotificatioBase
     }
     // Cached for GetLocalNotification, so WillSchedule must be called first.
     this.playerDataInstance = GameData.Instance.PlayerData;
-    bool flag = (float) this.playerDataInstance.GetSecondsToFillMultiplayerEnergy(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) / 60f > LocalNotificationMultiplayerEnergy.MINIMUM_MINUTES;
-    return this.playerDataInstance.IsTutorialFinished("TutorialStart") && this.playerDataInstance.GetSecondsToFillAllEnergies(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) > 2 && flag;
+    bool refillTakesLong = this.playerDataInstance.GetSecondsToFillMultiplayerEnergy(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) / 60f > LocalNotificationMultiplayerEnergy.MINIMUM_MINUTES;
+    return this.playerDataInstance.IsTutorialFinished("TutorialStart") && this.playerDataInstance.GetSecondsToFillAllEnergies(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) > 2 && refillTakesLong;
   }
 
   public override LocalNotificationAbs GetLocalNotification()

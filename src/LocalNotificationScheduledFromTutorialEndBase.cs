@@ -8,13 +8,13 @@ public class LocalNotificationScheduledFromTutorialEndBase : LocalNotificatioBas
 {
   private string localizationIdPrefix;
   private string extraData = string.Empty;
-  private int daysFromNowToFireNotification = 1;
+  private int daysFromTutorialEndToFireNotification = 1;
 
   public LocalNotificationScheduledFromTutorialEndBase(string extraData, string localizationIdPrefix, int daysFromStartToFireNotification)
   {
     this.extraData = extraData;
     this.localizationIdPrefix = localizationIdPrefix;
-    this.daysFromNowToFireNotification = daysFromStartToFireNotification;
+    this.daysFromTutorialEndToFireNotification = daysFromStartToFireNotification;
   }
 
   /// <summary>
@@ -23,7 +23,7 @@ public class LocalNotificationScheduledFromTutorialEndBase : LocalNotificatioBas
   /// </summary>
   private int GetFireDate()
   {
-    return GameData.Instance.PlayerData.firstTutorialFinishedTime + 86400 * this.daysFromNowToFireNotification;
+    return GameData.Instance.PlayerData.firstTutorialFinishedTime + 86400 * this.daysFromTutorialEndToFireNotification;
   }
 
   public override bool WillSchedule()

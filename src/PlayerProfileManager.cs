@@ -31,7 +31,7 @@ public class PlayerProfileManager : MonoBehaviorSingleton<PlayerProfileManager>
     {
       return;
     }
-    PlayGamesPlatform.Instance.GetPlayerStats(new Action<CommonStatusCodes, PlayerStats>(this.OnGooglePlayGamePlayerStats));
+    PlayGamesPlatform.Instance.GetPlayerStats(this.OnGooglePlayGamePlayerStats);
   }
 
   private void OnGooglePlayGamePlayerStats(CommonStatusCodes status, PlayerStats playerStats)
@@ -43,10 +43,10 @@ public class PlayerProfileManager : MonoBehaviorSingleton<PlayerProfileManager>
     {
       return;
     }
-    Debug.Log((object) ("OnGooglePlayGamePlayerStats - Status: " + (object) status));
+    Debug.Log("OnGooglePlayGamePlayerStats - Status: " + status);
     if (playerStats != null)
     {
-      Debug.LogFormat("PlayerStats: Valid: {0} NumberOfPurchases: {1} AvgSessonLength: {2} DaysSinceLastPlayed: {3} NumberOfSessions: {4} SessPercentile: {5} SpendPercentile: {6} SpendProbability: {7} ChurnProbability: {8}", (object) playerStats.Valid, (object) playerStats.NumberOfPurchases, (object) playerStats.AvgSessonLength, (object) playerStats.DaysSinceLastPlayed, (object) playerStats.NumberOfSessions, (object) playerStats.SessPercentile, (object) playerStats.SpendPercentile, (object) playerStats.SpendProbability, (object) playerStats.ChurnProbability);
+      Debug.LogFormat("PlayerStats: Valid: {0} NumberOfPurchases: {1} AvgSessonLength: {2} DaysSinceLastPlayed: {3} NumberOfSessions: {4} SessPercentile: {5} SpendPercentile: {6} SpendProbability: {7} ChurnProbability: {8}", playerStats.Valid, playerStats.NumberOfPurchases, playerStats.AvgSessonLength, playerStats.DaysSinceLastPlayed, playerStats.NumberOfSessions, playerStats.SessPercentile, playerStats.SpendPercentile, playerStats.SpendProbability, playerStats.ChurnProbability);
       // A negative probability means no estimate, so the previous flag is kept rather than
       // cleared.
       if (playerStats.SpendProbability < 0f)
@@ -60,7 +60,7 @@ public class PlayerProfileManager : MonoBehaviorSingleton<PlayerProfileManager>
     else
     {
       // Null stats leave the flag unchanged.
-      Debug.Log((object) "PlayerStats: null");
+      Debug.Log("PlayerStats: null");
     }
   }
 
