@@ -149,10 +149,10 @@ public class MissionsScreen : GUI3DScreen
         {
             if (claimingMission != null)
             {
-                MissionGUI itemFromDataItem = missionsScrollList.GetItemFromDataItem(claimingMission);
-                if ((bool)itemFromDataItem)
+                MissionGUI missionGUI = missionsScrollList.GetItemFromDataItem(claimingMission);
+                if (missionGUI)
                 {
-                    itemFromDataItem.Refresh();
+                    missionGUI.Refresh();
                 }
             }
             MonoBehaviorSingleton<SoundManager>.Instance.PlayGui(SndIdGame.SND_CLAIM_MISSION);
@@ -222,12 +222,12 @@ public class MissionsScreen : GUI3DScreen
     {
         // Seconds left until the daily refresh, 24 hours after the start time. Example: started at
         // 1000, server now 50000, gives 1000 + 86400 - 50000 = 37400 seconds, about 10h 23m.
-        int num = GameData.Instance.PlayerData.DailyMissionsStartTime + 86400 - MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow();
+        int secondsToRefresh = GameData.Instance.PlayerData.DailyMissionsStartTime + 86400 - MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow();
         string text = string.Empty;
         // Zero or less means the refresh is due but the new start time has not arrived yet.
-        if (num > 0)
+        if (secondsToRefresh > 0)
         {
-            text = DateUtil.FormatTimeToHMS(num);
+            text = DateUtil.FormatTimeToHMS(secondsToRefresh);
         }
         else
         {
@@ -242,21 +242,21 @@ public class MissionsScreen : GUI3DScreen
 
     private void UpdateNofications()
     {
-        int count = MasterList<MissionMasterList, MissionEntry>.Instance.Entries.FindAll(delegate(MissionEntry x)
+        int dailyCount = MasterList<MissionMasterList, MissionEntry>.Instance.Entries.FindAll(delegate(MissionEntry x)
         {
             return x.CanBeClaimed && x.MissionType == MissionType.Daily;
         }).Count;
-        int count2 = MasterList<MissionMasterList, MissionEntry>.Instance.Entries.FindAll(delegate(MissionEntry x)
+        int missionCount = MasterList<MissionMasterList, MissionEntry>.Instance.Entries.FindAll(delegate(MissionEntry x)
         {
             return x.CanBeClaimed && x.MissionType != MissionType.Daily;
         }).Count;
-        if (count > 0)
+        if (dailyCount > 0)
         {
             dailyNotificationContainer.SetActive(true);
             // The badge holds one digit; ten or more shows "+".
-            if (count <= 9)
+            if (dailyCount <= 9)
             {
-                dailyNotificationCounter.SetTags(count.ToString());
+                dailyNotificationCounter.SetTags(dailyCount.ToString());
             }
             else
             {
@@ -267,12 +267,12 @@ public class MissionsScreen : GUI3DScreen
         {
             dailyNotificationContainer.SetActive(false);
         }
-        if (count2 > 0)
+        if (missionCount > 0)
         {
             missionNotificationContainer.SetActive(true);
-            if (count2 <= 9)
+            if (missionCount <= 9)
             {
-                missionNotificationCounter.SetTags(count2.ToString());
+                missionNotificationCounter.SetTags(missionCount.ToString());
             }
             else
             {
@@ -291,7 +291,7 @@ public class MissionsScreen : GUI3DScreen
     /// </summary>
     private List<MissionEntry> SoryListByMissionsDone(List<MissionEntry> missions)
     {
-        List<MissionEntry> list = new List<MissionEntry>();
+        List<MissionEntry> sortedMissions = new List<MissionEntry>();
 
         int missionsCount = missions.Count;
 
@@ -299,31 +299,31 @@ public class MissionsScreen : GUI3DScreen
         {
             if (mission.CanBeClaimed)
             {
-                list.Add(mission);
+                sortedMissions.Add(mission);
             }
         }
 
-        foreach (MissionEntry mission2 in list)
+        foreach (MissionEntry mission in sortedMissions)
         {
-            if (missions.Contains(mission2))
+            if (missions.Contains(mission))
             {
-                missions.Remove(mission2);
+                missions.Remove(mission);
             }
         }
 
         // Counts differ only if the input held the same mission more than once, since Remove drops
         // one copy per claimable entry.
-        if (list.Count + missions.Count != missionsCount)
+        if (sortedMissions.Count + missions.Count != missionsCount)
         {
             Debug.LogWarning("Error on sorting lists");
         }
 
-        foreach (MissionEntry mission3 in missions)
+        foreach (MissionEntry mission in missions)
         {
-            list.Add(mission3);
+            sortedMissions.Add(mission);
         }
 
-        return list;
+        return sortedMissions;
     }
 
     private void OnPlatformAchievementsButton()

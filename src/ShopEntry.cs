@@ -224,41 +224,39 @@ public class ShopEntry : MasterListEntry
 		string costMarketSuffix = GetPlatformMarketCostSuffix();
 		// CostMarket is stored in hundredths, so 499 formats as 4.99, and with the default prefix
 		// as "$ 4.99".
-		double var = (double)GetCostMarket() / 100.0;
-		string str = costMarketPrefix + ((!(costMarketPrefix != string.Empty)) ? string.Empty : " ") + string.Format("{0:0.00}", var) + ((!(costMarketSuffix != string.Empty)) ? string.Empty : " ") + costMarketSuffix;
-		return str;
+		double costMarket = GetCostMarket() / 100.0;
+		return costMarketPrefix + ((costMarketPrefix == string.Empty) ? string.Empty : " ") + string.Format("{0:0.00}", costMarket) + ((costMarketSuffix == string.Empty) ? string.Empty : " ") + costMarketSuffix;
 	}
 
 	public bool ValidateCanBePurchased()
 	{
 		DropEntry[] entriesByBagId = MasterList<DropsMasterList, DropEntry>.Instance.GetEntriesByBagId(DropBagId);
-		int num = 0;
+		int usefulDrops = 0;
 		// An item is purchasable when at least one of its drops would have an effect; refills
 		// count only while the matching energy is below its maximum.
-		DropEntry[] array = entriesByBagId;
-		foreach (DropEntry dropEntry in array)
+		foreach (DropEntry dropEntry in entriesByBagId)
 		{
 			switch (dropEntry.ServerPrize.PrizeType)
 			{
 			case ServerPrizeType.RefillEnergy:
 				if (GameData.Instance.PlayerData.GetSinglePlayerEnergy(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) < GameData.Instance.PlayerData.GetMaxEnergy())
 				{
-					num++;
+					usefulDrops++;
 				}
 				break;
 			case ServerPrizeType.RefillMultiplayerEnergy:
 				if (GameData.Instance.PlayerData.GetMultiplayerEnergy(MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow()) < GameData.Instance.PlayerData.GetMaxMultiplayerEnergy())
 				{
-					num++;
+					usefulDrops++;
 				}
 				break;
 			default:
-				num++;
+				usefulDrops++;
 				break;
 			}
 		}
 		// An empty drop bag gives a count of 0, so it can never be purchased.
-		return (num > 0);
+		return (usefulDrops > 0);
 	}
 
 	private static string FormatPrice(string formattedPrice, string currencyCode, string currencySymbol)
