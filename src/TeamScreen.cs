@@ -147,8 +147,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
 
     private void OnMapButtonClick()
     {
-            GameLogic instance = MonoBehaviorSingleton<GameLogic>.Instance;
-            instance.SwitchToState(GameState.Main, MainSubState.CampaignSelector);
+        MonoBehaviorSingleton<GameLogic>.Instance.SwitchToState(GameState.Main, MainSubState.CampaignSelector);
     }
 
     private void OnVaultButtonClick()
@@ -193,7 +192,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
         if (!lastKnownEventsIdsUpdated.Value)
         {
 
-            lastKnownEventsIdsUpdated = (SessionVariable<bool>)true;
+            lastKnownEventsIdsUpdated = true;
             PlayerPrefsWrapper.SetString("LastKnownEventsIds", StringUtil.JoinIntArray(EventCenterPopup.GetEventsToShow().ConvertAll(x => x.Id).ToArray(), ";"));
             PlayerPrefsWrapper.Save();
             UpdateButtons();
@@ -222,8 +221,8 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
         // Transitioning only counts while visible, so a hidden container never reports as
         // transitioning.
         bool isMainCommunicationContainerTransitioning = isMainCommunicationContainerVisible && CommunicationsScreen.IsMainContainerTransitioning();
-        bool isHiredSaleScreenVisible = ShopScreen.IsVisible();
-        bool isHiredSaleScreenTransitioning = isHiredSaleScreenVisible && ShopScreen.IsTransitioning();
+        bool isShopScreenVisible = ShopScreen.IsVisible();
+        bool isShopScreenTransitioning = isShopScreenVisible && ShopScreen.IsTransitioning();
         bool activateTeamScreenComponents = MonoBehaviorSingleton<GUI3DManager>.Instance.TransitionManager.CurrentState == TeamScreen.GUI_NAME && !isMainCommunicationContainerVisible;
         // A new intro or outro starts only after the current one finishes, so a state change
         // during a transition is handled on a later frame.
@@ -237,7 +236,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
         // Heroes stay active while an overlay is still animating in or out, and are hidden only
         // once the communications or shop screen is fully shown.
         bool activeHeroes = (!isMainCommunicationContainerVisible || isMainCommunicationContainerTransitioning) &&
-                                (!isHiredSaleScreenVisible || isHiredSaleScreenTransitioning);
+                                (!isShopScreenVisible || isShopScreenTransitioning);
         
         heroList.gameObject.SetActive(activeHeroes);
         heroList.heroesScrollContainer.gameObject.SetActive(activeHeroes);
@@ -459,7 +458,7 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
     private void OnRestorePurchasesComplete(bool res, List<PrizeResult> prizes)
     {
         restoringPurchases = false;
-        purchasesRestored = (SessionVariable<bool>)res;
+        purchasesRestored = res;
         if (this.waitingServerPopup != null)
         {
             this.waitingServerPopup.Close(PopupResult.Cancel, true);
@@ -516,10 +515,10 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
     {
         if (!MonoBehaviorSingleton<TutorialManager>.Instance.IsActive && GameData.Instance.PlayerData.IsInTutorial)
         {
-            TutorialStepEntry entryByIdAndStep = MasterList<TutorialStepMasterList, TutorialStepEntry>.Instance.GetEntryByIdAndStep(GameData.Instance.PlayerData.ActiveTutorialId, GameData.Instance.PlayerData.ActiveTutorialStep);
-            if (entryByIdAndStep != null)
+            TutorialStepEntry tutorialStep = MasterList<TutorialStepMasterList, TutorialStepEntry>.Instance.GetEntryByIdAndStep(GameData.Instance.PlayerData.ActiveTutorialId, GameData.Instance.PlayerData.ActiveTutorialStep);
+            if (tutorialStep != null)
             {
-                MonoBehaviorSingleton<TutorialManager>.Instance.ExecuteTutorial(entryByIdAndStep, null);
+                MonoBehaviorSingleton<TutorialManager>.Instance.ExecuteTutorial(tutorialStep, null);
             }
         }
     }
@@ -657,26 +656,26 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
 
         if (GameData.Instance.PlayerData.IsFirstTimeOfferAvailable)
         {
-            TeamOfferButton actionInfo = MonoBehaviorSingleton<PoolManager>.Instance.GetPool(offerButtonPrefab.name).Retrieve().GetComponent<TeamOfferButton>();
-            actionInfo.InitFirstTimeOffer();
-            Transform actionInfoTransform = actionInfo.transform;
-            actionInfoTransform.SetParent(offerButtonsContainer.transform);
-            actionInfoTransform.localScale = Vector3.one;
-            actionInfoTransform.localRotation = Quaternion.identity;
-            actionInfoTransform.localPosition = Vector3.one;
-            offerButtons.Add(actionInfo);
+            TeamOfferButton offerButton = MonoBehaviorSingleton<PoolManager>.Instance.GetPool(offerButtonPrefab.name).Retrieve().GetComponent<TeamOfferButton>();
+            offerButton.InitFirstTimeOffer();
+            Transform offerButtonTransform = offerButton.transform;
+            offerButtonTransform.SetParent(offerButtonsContainer.transform);
+            offerButtonTransform.localScale = Vector3.one;
+            offerButtonTransform.localRotation = Quaternion.identity;
+            offerButtonTransform.localPosition = Vector3.one;
+            offerButtons.Add(offerButton);
         }
 
         if (GameData.Instance.PlayerData.IsSecondTimeOfferAvailable)
         {
-            TeamOfferButton actionInfo = MonoBehaviorSingleton<PoolManager>.Instance.GetPool(offerButtonPrefab.name).Retrieve().GetComponent<TeamOfferButton>();
-            actionInfo.InitSecondTimeOffer();
-            Transform actionInfoTransform = actionInfo.transform;
-            actionInfoTransform.SetParent(offerButtonsContainer.transform);
-            actionInfoTransform.localScale = Vector3.one;
-            actionInfoTransform.localRotation = Quaternion.identity;
-            actionInfoTransform.localPosition = Vector3.one;
-            offerButtons.Add(actionInfo);
+            TeamOfferButton offerButton = MonoBehaviorSingleton<PoolManager>.Instance.GetPool(offerButtonPrefab.name).Retrieve().GetComponent<TeamOfferButton>();
+            offerButton.InitSecondTimeOffer();
+            Transform offerButtonTransform = offerButton.transform;
+            offerButtonTransform.SetParent(offerButtonsContainer.transform);
+            offerButtonTransform.localScale = Vector3.one;
+            offerButtonTransform.localRotation = Quaternion.identity;
+            offerButtonTransform.localPosition = Vector3.one;
+            offerButtons.Add(offerButton);
         }
 
         int currentTime = MonoBehaviorSingleton<GameServer>.Instance.GetServerTimeNow();
@@ -687,14 +686,14 @@ public class TeamScreen : GUI3DScreenSingleton<TeamScreen>
                 // Pack offers are filtered by server time, not device time.
                 if (offer.CanBeUsed(currentTime))
                 {
-                    TeamOfferButton actionInfo = MonoBehaviorSingleton<PoolManager>.Instance.GetPool(offerButtonPrefab.name).Retrieve().GetComponent<TeamOfferButton>();
-                    actionInfo.InitPackOffer(offer);
-                    Transform actionInfoTransform = actionInfo.transform;
-                    actionInfoTransform.SetParent(offerButtonsContainer.transform);
-                    actionInfoTransform.localScale = Vector3.one;
-                    actionInfoTransform.localRotation = Quaternion.identity;
-                    actionInfoTransform.localPosition = Vector3.one;
-                    offerButtons.Add(actionInfo);
+                    TeamOfferButton offerButton = MonoBehaviorSingleton<PoolManager>.Instance.GetPool(offerButtonPrefab.name).Retrieve().GetComponent<TeamOfferButton>();
+                    offerButton.InitPackOffer(offer);
+                    Transform offerButtonTransform = offerButton.transform;
+                    offerButtonTransform.SetParent(offerButtonsContainer.transform);
+                    offerButtonTransform.localScale = Vector3.one;
+                    offerButtonTransform.localRotation = Quaternion.identity;
+                    offerButtonTransform.localPosition = Vector3.one;
+                    offerButtons.Add(offerButton);
                 }
             }
         }
