@@ -418,7 +418,7 @@ public class BattleCamera : MonoBehaviorSingleton<BattleCamera>
 			for (int i = 0; i < this.transformsToFollow.Length; i++) {
 				center += this.transformsToFollow[i].position;
 			}
-			center /= (float)this.transformsToFollow.Length;
+			center /= this.transformsToFollow.Length;
 			
 			this.smoothPosition.Target = center - this.transform.forward * this.transformToFollowDistance;
 		}

@@ -24,12 +24,12 @@ public class ButtonTooltip : MonoBehaviour
 
 	public void Awake()
 	{
-		Button component = base.gameObject.GetComponent<Button>();
-		if (component)
+		Button button = gameObject.GetComponent<Button>();
+		if (button)
 		{
-			component.onClick.AddListener(ShowTooltip);
+			button.onClick.AddListener(ShowTooltip);
 			// Stays null when there is no Button, since the listener is never added either.
-			buttonTransform = component.GetComponent<RectTransform>();
+			buttonTransform = button.GetComponent<RectTransform>();
 		}
 		// Only logs missing entries; the button still works and the tooltip would show empty text.
 		if (GUI3DLocalization.Instance.GetText(textXML, textId) == string.Empty)

@@ -37,18 +37,18 @@ public class BuyButtonUI : MonoBehaviour
 	{
 		if (!string.IsNullOrEmpty(inAppPrice))
 		{
-			layout.LoadFromLayout("InApp");
+			layout.LoadFromLayout(BUY_BUTTON_LAYOUT_IN_APP);
 			priceText.SetTags(inAppPrice);
 		}
 		else if (priceGems > 0)
 		{
-			layout.LoadFromLayout("Gems");
+			layout.LoadFromLayout(BUY_BUTTON_LAYOUT_GEMS);
 			// A gems price wins even if a gold price is also set.
 			priceText.SetTags(priceGems);
 		}
 		else if (priceGold > 0)
 		{
-			layout.LoadFromLayout("Gold");
+			layout.LoadFromLayout(BUY_BUTTON_LAYOUT_GOLD);
 			priceText.SetTags(priceGold);
 		}
 	}

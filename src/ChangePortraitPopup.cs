@@ -37,7 +37,7 @@ public class ChangePortraitPopup : GUI3DPopup
     private void OnPlayerPortraitClicked(PlayerPortraitEntry portrait)
     {
         // Clicking the already selected portrait does nothing, so it is never toggled off.
-        if ((object)portrait != (object)this.selectedPortrait)
+        if (portrait != this.selectedPortrait)
         {
             if (this.selectedPortrait != null)
             {

@@ -130,14 +130,13 @@ public class RawImageLoader : MonoBehaviour {
 		
 		if (imageRequest != null && imageRequest.isDone) {
 			if (string.IsNullOrEmpty(imageRequest.error)) {
-				// This local shadows the image field; the field is still used inside UpdateImage.
-				Texture2D image = imageRequest.texture;
-				if (image) {
+				Texture2D texture = imageRequest.texture;
+				if (texture) {
 					// Write to file cache
-					WriteToFileCache(image, imageRequest.url);
+					WriteToFileCache(texture, imageRequest.url);
 					// Keep in memory cache
-					cache[imageRequest.url] = image;
-					UpdateImage(image);
+					cache[imageRequest.url] = texture;
+					UpdateImage(texture);
 				}
 			} else {
 				// On failure the processing object stays visible.

@@ -40,9 +40,7 @@ public class ServerPrizeIconFactory : MonoBehaviorSingleton<ServerPrizeIconFacto
 	/// </summary>
 	public Sprite GetIcon(ServerPrizeData serverPrize)
 	{
-		ServerPrizeType serverPrizeType = serverPrize.PrizeType;
-
-		switch (serverPrizeType)
+		switch (serverPrize.PrizeType)
 		{
 		case ServerPrizeType.Hero:
 			{

@@ -174,8 +174,7 @@ public class SocialChecker : MonoBehaviorSingleton<SocialChecker> {
 			// Social is turned off so that focus or resume does not sign straight back in.
 			SocialEnabled = false;
 			_authenticated = false;
-			// The cast relies on Initialize having activated PlayGamesPlatform.
-			PlayGamesPlatform platform = (PlayGamesPlatform)GooglePlayGames.PlayGamesPlatform.Instance;
+			PlayGamesPlatform platform = PlayGamesPlatform.Instance;
 			platform.SignOut();
 		}
 	}
@@ -191,10 +190,10 @@ public class SocialChecker : MonoBehaviorSingleton<SocialChecker> {
 	internal void ReallyDispatch(bool result) {
 		_authenticating = false;
 		_authenticated = result;
-		var callback = new List<Action<bool>>(_callbacks);
+		var callbacks = new List<Action<bool>>(_callbacks);
 		_callbacks.Clear();
-		for (int i = 0; i < callback.Count; i++) {
-			callback[i](result);
+		for (int i = 0; i < callbacks.Count; i++) {
+			callbacks[i](result);
 		}
 	}
 
