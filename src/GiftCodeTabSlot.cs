@@ -83,9 +83,9 @@ public class GiftCodeTabSlot : MonoBehaviour, IBeginDragHandler, IDragHandler, I
 
    private void UpdateIcons()
    {
-       int ncode = Code;
-       int pcode = (Code + 1) % 10;
-       int pcode2 = (Code > 0)? (Code - 1) : 9;
+       int centerCode = Code;
+       int aboveCode = (Code + 1) % 10;
+       int belowCode = (Code > 0)? (Code - 1) : 9;
        float centerY = transform.position.y;
        float parentScale = transform.lossyScale.y;
 
@@ -99,13 +99,13 @@ public class GiftCodeTabSlot : MonoBehaviour, IBeginDragHandler, IDragHandler, I
        // Scale goes from 1 at the wheel centre to 0.8 one world-space icon height away, and keeps
        // shrinking beyond that. Dividing by lossyScale cancels the parent's scaling.
        icons[0].transform.localScale = Vector3.one * Mathf.LerpUnclamped(1, 0.8F, Mathf.Abs(icons[0].transform.position.y - centerY) / (iconSize * parentScale));
-       icons[0].sprite = codeSprites[ncode];
+       icons[0].sprite = codeSprites[centerCode];
        icons[1].transform.localPosition = new Vector3(0, nIconSurfaceY, 0);
        icons[1].transform.localScale = Vector3.one * Mathf.LerpUnclamped(1, 0.8F, Mathf.Abs(icons[1].transform.position.y - centerY) / (iconSize * parentScale));
-       icons[1].sprite = codeSprites[pcode2];
+       icons[1].sprite = codeSprites[belowCode];
        icons[2].transform.localPosition = new Vector3(0, pIconSurfaceY, 0);
        icons[2].transform.localScale = Vector3.one * Mathf.LerpUnclamped(1, 0.8F, Mathf.Abs(icons[2].transform.position.y - centerY) / (iconSize * parentScale));
-       icons[2].sprite = codeSprites[pcode];
+       icons[2].sprite = codeSprites[aboveCode];
 
        lines[0].transform.localPosition = (icons[0].transform.localPosition + icons[1].transform.localPosition) * 0.5F;
        lines[0].transform.localScale = Vector3.one * Mathf.LerpUnclamped(1, 0.8F, Mathf.Abs(lines[0].transform.position.y - centerY) / (iconSize * parentScale));
