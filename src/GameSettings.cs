@@ -67,9 +67,9 @@ public class GameSettings {
 		disableShake = GetBool("DisableShake");
         autoBossBattle = GetBool("AutoBossBattle");
 		pushNotificationsPermissionRequested = GetBool("PushNotificationsPermissionRequested");
-		// The value 1 is the default when nothing is stored. It is cast straight to
+		// Quality is the default when nothing is stored. The stored int is cast straight to
 		// SortingHeroesTypes, so it depends on that enum's numbering.
-		heroesSortingType = (SortingHeroesTypes)PlayerPrefsWrapper.GetInt("HeroesSortingType", 1);
+		heroesSortingType = (SortingHeroesTypes)PlayerPrefsWrapper.GetInt("HeroesSortingType", (int)SortingHeroesTypes.Quality);
 		
 		language = PlayerPrefsWrapper.GetString("Language");
 		// With no stored language, English is chosen and saved at once. This also writes back
